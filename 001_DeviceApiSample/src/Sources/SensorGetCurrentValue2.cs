@@ -1,0 +1,345 @@
+using System;
+using System.Drawing;
+using System.ComponentModel;
+using System.Windows.Forms;
+using DeviceApi;
+using System.Runtime.InteropServices;
+
+namespace DeviceApiSample.Sources
+{
+	/// <summary>
+	/// Summary description for SensorGetCurrentValue2.
+	/// </summary>
+	public class SensorGetCurrentValue2 : System.Windows.Forms.UserControl
+	{
+		private System.ComponentModel.IContainer components;
+		private System.Windows.Forms.TextBox textBox_TempData;
+		private System.Windows.Forms.TextBox textBox_CPUTempData;
+		private System.Windows.Forms.TextBox textBox_PressureData;
+		private System.Windows.Forms.TextBox textBox_CompassData;
+		private System.Windows.Forms.Label label_TempData;
+		private System.Windows.Forms.Label label_CPUTempData;
+		private System.Windows.Forms.Label label_PressureData;
+		private System.Windows.Forms.Label label_CompassData;
+		/// <summary>
+		/// Each flag is 1 only after GetSupported has confirmed that sensor. The tick handler reads
+		/// only the sensors whose flag is 1.
+		/// </summary>
+		private int TempSupported;
+		private int CPUTempSupported;
+		private int PressSupported;
+		private int CompassSupported;
+		private System.Windows.Forms.Timer dataTimer;
+		CDeviceApi api = new CDeviceApi();
+
+		/// <summary> 
+		/// Clean up any resources being used.
+		/// </summary>
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				if (components != null) 
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose( disposing );
+		}
+
+		#region Component Designer generated code
+		/// <summary> 
+		/// Required method for Designer support - do not modify 
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+			this.textBox_TempData = new System.Windows.Forms.TextBox();
+			this.textBox_CPUTempData = new System.Windows.Forms.TextBox();
+			this.textBox_PressureData = new System.Windows.Forms.TextBox();
+			this.textBox_CompassData = new System.Windows.Forms.TextBox();
+			this.label_TempData = new System.Windows.Forms.Label();
+			this.label_CPUTempData = new System.Windows.Forms.Label();
+			this.label_PressureData = new System.Windows.Forms.Label();
+			this.label_CompassData = new System.Windows.Forms.Label();
+			this.SuspendLayout();
+			// 
+			// textBox_TempData
+			// 
+			this.textBox_TempData.Location = new System.Drawing.Point(20, 45);
+			this.textBox_TempData.Name = "textBox_TempData";
+			this.textBox_TempData.ReadOnly = true;
+			this.textBox_TempData.Size = new System.Drawing.Size(180, 24);
+			// 
+			// textBox_CPUTempData
+			// 
+			this.textBox_CPUTempData.Location = new System.Drawing.Point(20, 85);
+			this.textBox_CPUTempData.Name = "textBox_CPUTempData";
+			this.textBox_CPUTempData.ReadOnly = true;
+			this.textBox_CPUTempData.Size = new System.Drawing.Size(180, 24);
+			// 
+			// textBox_PressureData
+			// 
+			this.textBox_PressureData.Location = new System.Drawing.Point(20, 125);
+			this.textBox_PressureData.Name = "textBox_PressureData";
+			this.textBox_PressureData.ReadOnly = true;
+			this.textBox_PressureData.Size = new System.Drawing.Size(180, 24);
+			// 
+			// textBox_CompassData
+			// 
+			this.textBox_CompassData.Location = new System.Drawing.Point(20, 165);
+			this.textBox_CompassData.Name = "textBox_CompassData";
+			this.textBox_CompassData.ReadOnly = true;
+			this.textBox_CompassData.Size = new System.Drawing.Size(180, 24);
+			// 
+			// label_TempData
+			// 
+			this.label_TempData.Location = new System.Drawing.Point(20, 30);
+			this.label_TempData.Name = "label_TempData";
+			this.label_TempData.Size = new System.Drawing.Size(100, 15);
+			this.label_TempData.Text = "Temperature";
+			// 
+			// label_CPUTempData
+			// 
+			this.label_CPUTempData.Location = new System.Drawing.Point(20, 70);
+			this.label_CPUTempData.Name = "label_CPUTempData";
+			this.label_CPUTempData.Size = new System.Drawing.Size(100, 15);
+			this.label_CPUTempData.Text = "CPU Temperature";
+			// 
+			// label_PressureData
+			// 
+			this.label_PressureData.Location = new System.Drawing.Point(20, 110);
+			this.label_PressureData.Name = "label_PressureData";
+			this.label_PressureData.Size = new System.Drawing.Size(100, 15);
+			this.label_PressureData.Text = "Pressure";
+			// 
+			// label_CompassData
+			// 
+			this.label_CompassData.Location = new System.Drawing.Point(20, 150);
+			this.label_CompassData.Name = "label_CompassData";
+			this.label_CompassData.Size = new System.Drawing.Size(100, 15);
+			this.label_CompassData.Text = "Compass";
+			// 
+			// SensorGetCurrentValue2
+			// 
+			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
+			this.Controls.Add(this.textBox_TempData);
+			this.Controls.Add(this.textBox_CPUTempData);
+			this.Controls.Add(this.textBox_PressureData);
+			this.Controls.Add(this.textBox_CompassData);
+			this.Controls.Add(this.label_TempData);
+			this.Controls.Add(this.label_CPUTempData);
+			this.Controls.Add(this.label_PressureData);
+			this.Controls.Add(this.label_CompassData);
+			this.Name = "SensorGetCurrentValue2";
+			this.Size = new System.Drawing.Size(240, 200);
+			this.ResumeLayout(false);
+		}
+		#endregion
+
+		public SensorGetCurrentValue2() 
+		{
+			InitializeComponent();
+			// ErrorResult messages report this name, not the class name.
+			this.Name = "aSensorGetCurrentValue";
+			// Must run before the timer starts, so the flags are set and the controls for
+			// unsupported sensors are hidden before the first tick.
+			GetSupported();
+			this.dataTimer = new System.Windows.Forms.Timer();
+			// 500 ms, so the sensors are read twice a second.
+			this.dataTimer.Interval = 500;
+			this.dataTimer.Enabled = true;
+			this.dataTimer.Tick += new System.EventHandler(this.SensorGetValues2);
+		}
+
+		private void SensorGetValues2(object sender, System.EventArgs e)
+		{
+			// 20 bytes holds five 32-bit readings, the most any sensor here returns (the compass).
+			// One buffer is reused for each sensor in turn.
+			IntPtr pInfo = Marshal.AllocHGlobal(20);
+
+			if (TempSupported == 1)
+			{
+				if (!api.aSensorGetCurrentValue(5/*Temperature*/,pInfo,1/*Reading number*/))
+				{
+					ErrorResult.FuncError(this.Name);
+					// A failed read ends this tick, so sensors later in the list are not updated
+					// until the next tick.
+					return;
+				}
+				int Temperature=Marshal.ReadInt32(pInfo,0);
+				// Temperature arrives in tenths of a degree. For example, 253 is shown as "25.3
+				// C".
+				String TempDataString = "Data : "+Temperature/10 + "." + Temperature%10 + " C";	
+				textBox_TempData.Text = TempDataString;				
+			}
+
+			if (CPUTempSupported == 1)
+			{
+				if (!api.aSensorGetCurrentValue(6/*CPUTemperature*/,pInfo,1/*Reading number*/))
+				{
+					ErrorResult.FuncError(this.Name);
+					return;
+				}
+				int CPUTemperature=Marshal.ReadInt32(pInfo,0);
+				String CPUTempDataString = "Data : "+CPUTemperature/10 + "." + CPUTemperature%10 + " C";	
+				textBox_CPUTempData.Text = CPUTempDataString;		
+			}
+
+			if (PressSupported == 1)
+			{
+				if (!api.aSensorGetCurrentValue(7/*Pressure*/,pInfo,2/*Reading number*/))
+				{
+					ErrorResult.FuncError(this.Name);
+					return;
+				}
+				int Pressure = Marshal.ReadInt32(pInfo,0);
+				int Altitude = Marshal.ReadInt32(pInfo,4);
+				// Both values arrive in hundredths. D2 keeps the leading zero of the fraction:
+				// 101325 is shown as "1013.25 hPa" and 705 as "7.05 m".
+				String PressDataString = "P:"+Pressure/100 + "." + string.Format("{0:D2}",Pressure%100) + " hPa, A:"+Altitude/100 + "." + string.Format("{0:D2}",Altitude%100) + " m";	
+				textBox_PressureData.Text = PressDataString;						
+			}
+
+			if (CompassSupported == 1)
+			{
+				if (!api.aSensorGetCurrentValue(8/*Compass*/,pInfo,5/*Reading number*/))
+				{
+					ErrorResult.FuncError(this.Name);
+					return;
+				}
+				// Five readings at offsets 0, 4, 8, 12 and 16, shown raw with no scaling.
+				int Compass = Marshal.ReadInt32(pInfo,0);
+				int Pitch = Marshal.ReadInt32(pInfo,4);
+				int Roll = Marshal.ReadInt32(pInfo,8);
+				int MagneticField = Marshal.ReadInt32(pInfo,12);
+				int Heading = Marshal.ReadInt32(pInfo,16);
+				String CompassDataString =  "A:"+Compass +", P:"+ Pitch +", R:"+ Roll +", MF:"+ MagneticField +", H:"+ Heading;	
+				textBox_CompassData.Text = CompassDataString;						
+			}
+			Marshal.FreeHGlobal(pInfo);	
+		}
+
+		/// <summary>
+		/// For sensors 5 to 8, sets the supported flag and enables any sensor that is off, or hides
+		/// its label and box if unsupported. A failing call returns at once, which leaves the flags
+		/// of later sensors at 0; those sensors are then never polled, but their controls stay
+		/// visible.
+		/// </summary>
+		private void GetSupported()
+		{
+			int Enabled;
+			IntPtr pEnabled = Marshal.AllocHGlobal(4);
+			int Supported;
+			IntPtr pSupported = Marshal.AllocHGlobal(4);
+
+			if (!api.aSensorSupported(5/*Temperature*/,pSupported))
+			{
+				ErrorResult.FuncError(this.Name);
+				return;
+			}
+			Supported=Marshal.ReadInt32(pSupported);
+			if (Supported == 1)
+			{
+				TempSupported = 1;
+				if (!api.aSensorGetEnable(5/*Temperature*/,pEnabled))
+				{
+					ErrorResult.FuncError(this.Name);
+					return;
+				}
+				Enabled=Marshal.ReadInt32(pEnabled);
+				if (Enabled != 1)
+				{
+					api.aSensorSetEnable(5/*Temperature*/,1);
+				}
+			}
+			else
+			{
+				label_TempData.Visible = false;
+				textBox_TempData.Visible = false;
+			}
+
+			if (!api.aSensorSupported(6/*CPU Temperature*/,pSupported))
+			{
+				ErrorResult.FuncError(this.Name);
+				return;
+			}
+			Supported=Marshal.ReadInt32(pSupported);
+			if (Supported == 1)
+			{
+				CPUTempSupported = 1;
+				if (!api.aSensorGetEnable(6/*CPU Temperature*/,pEnabled))
+				{
+					ErrorResult.FuncError(this.Name);
+					return;
+				}
+				Enabled=Marshal.ReadInt32(pEnabled);
+				if (Enabled != 1)
+				{
+					api.aSensorSetEnable(6/*CPU Temperature*/,1);
+				}
+			}
+			else
+			{
+				label_CPUTempData.Visible = false;
+				textBox_CPUTempData.Visible = false;
+			}
+
+			if (!api.aSensorSupported(7/*Pressure*/,pSupported))
+			{
+				ErrorResult.FuncError(this.Name);
+				return;
+			}
+			Supported=Marshal.ReadInt32(pSupported);
+			if (Supported == 1)
+			{
+				PressSupported = 1;
+				if (!api.aSensorGetEnable(7/*Pressure*/,pEnabled))
+				{
+					ErrorResult.FuncError(this.Name);
+					return;
+				}
+				Enabled=Marshal.ReadInt32(pEnabled);
+				if (Enabled != 1)
+				{
+					api.aSensorSetEnable(7/*Pressure*/,1);
+				}
+			}
+			else
+			{
+				label_PressureData.Visible = false;
+				textBox_PressureData.Visible = false;
+			}
+
+			if (!api.aSensorSupported(8/*Compass*/,pSupported))
+			{
+				ErrorResult.FuncError(this.Name);
+				return;
+			}
+			Supported=Marshal.ReadInt32(pSupported);
+			if (Supported == 1)
+			{
+				CompassSupported = 1;
+				if (!api.aSensorGetEnable(8/*Compass*/,pEnabled))
+				{
+					ErrorResult.FuncError(this.Name);
+					return;
+				}
+				Enabled=Marshal.ReadInt32(pEnabled);
+				if (Enabled != 1)
+				{
+					api.aSensorSetEnable(8/*Compass*/,1);
+				}
+			}
+			else
+			{
+				label_CompassData.Visible = false;
+				textBox_CompassData.Visible = false;
+			}
+			// Both buffers are reused across all four sensors.
+			Marshal.FreeHGlobal(pEnabled);	
+			Marshal.FreeHGlobal(pSupported);	
+		}
+	}
+}

@@ -1,0 +1,17 @@
+using System;
+using System.Windows.Forms;
+
+namespace tCapture
+{
+  static class Program
+  {
+    /// <summary>
+    /// Runs Form1 on the main thread until the application exits.
+    /// </summary>
+    [MTAThread]
+    static void Main()
+    {
+      Application.Run(new Form1());
+    }
+  }
+}
