@@ -151,22 +151,22 @@ namespace tCapture
               DecodeApi.aDecodeImageCapture(ptr, null);
             }
 
-            Bitmap bitmapImage = new Bitmap( (Int32) m_captureWidth, (Int32) m_captureHeight);
+            Bitmap bitmapImage = new Bitmap( (Int32) m_captureWidth, (Int32) m_captureHeight, PixelFormat.Format24bppRgb);
 	unsafe {
-            System.Drawing.Imaging.BitmapData bitmapData = bitmapImage.LockBits(new Rectangle(0,0,bitmapImage.Width,bitmapImage.Height), ImageLockMode.ReadWrite, PixelFormat.DontCare);
+            System.Drawing.Imaging.BitmapData bitmapData = bitmapImage.LockBits(new Rectangle(0,0,bitmapImage.Width,bitmapImage.Height), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
             IntPtr ptr = (IntPtr)bitmapData.Scan0;
             
             byte[] isrc = m_pCaptureData;
-            // Each source byte after the 1078-byte offset is written three times, into consecutive
-            // bytes. For a data size of 1078+N, the loop reads N bytes and writes 3N bytes.
+            // Each grey byte after the 1078-byte BMP header becomes one 24-bit pixel: its value is
+            // written to the blue, green and red bytes.
             for (int i=0; i<(m_captureDataSize-1078); ++i)
             {
 	            Marshal.Copy(isrc, 1078 + i, ptr, 1);
-	            ptr = (IntPtr)((Int32)ptr + 1);
+	            ptr = (IntPtr)((Int64)ptr + 1);
 	            Marshal.Copy(isrc, 1078 + i, ptr, 1);
-	            ptr = (IntPtr)((Int32)ptr + 1);
+	            ptr = (IntPtr)((Int64)ptr + 1);
 	            Marshal.Copy(isrc, 1078 + i, ptr, 1);
-	            ptr = (IntPtr)((Int32)ptr + 1);
+	            ptr = (IntPtr)((Int64)ptr + 1);
             }
             bitmapImage.UnlockBits(bitmapData);
             DrawBitmap(bitmapImage);

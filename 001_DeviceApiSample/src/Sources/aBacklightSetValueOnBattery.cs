@@ -55,7 +55,7 @@ namespace DeviceApiSample.Sources
 			this.Controls.Add(this.trackBar1);
 			this.Name = "aBacklightSetValueOnBattery";
 			this.Size = new System.Drawing.Size(240, 200);
-			this.GotFocus += new System.EventHandler(this.OnFocus);
+			this.Enter += new System.EventHandler(this.OnFocus);
 			this.ResumeLayout(false);
 		}
 		#endregion

@@ -250,7 +250,7 @@ namespace DeviceApiSample.Sources
 				{
 					// Records are read one stride apart. The offset advances by SizeOf(BT_PAIR)
 					// after each item.
-					btPair2 = (BT_PAIR)Marshal.PtrToStructure(new IntPtr(pList.ToInt32() + addr), g_BTPair.GetType());
+					btPair2 = (BT_PAIR)Marshal.PtrToStructure(new IntPtr(pList.ToInt64() + addr), g_BTPair.GetType());
 
 					ListDeviceList.Items.Add(btPair2.szBTAddress + " (" + btPair2.szDeviceName + ")"+ " ("+btPair2.dwEnumCoD+")");
 					addr += Marshal.SizeOf(btPair2);

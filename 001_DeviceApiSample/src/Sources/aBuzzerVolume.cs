@@ -119,7 +119,7 @@ namespace DeviceApiSample.Sources
             this.Controls.Add(this.label_system);
             this.Name = "aBuzzerVolume";
             this.Size = new System.Drawing.Size(240, 200);
-            this.GotFocus += new System.EventHandler(this.OnFocus);
+            this.Enter += new System.EventHandler(this.OnFocus);
             this.ResumeLayout(false);
         }
 		#endregion

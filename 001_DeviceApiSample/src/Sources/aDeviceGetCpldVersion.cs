@@ -34,7 +34,7 @@ namespace DeviceApiSample.Sources
             this.Controls.Add(this.textBox);
             this.Name = "aDeviceGetCpldVersion";
             this.Size = new System.Drawing.Size(240, 200);
-            this.GotFocus += new EventHandler(OnFocus);
+            this.Enter += new EventHandler(OnFocus);
             this.ResumeLayout(false);
 
         }

@@ -47,7 +47,7 @@ namespace DeviceApiSample.Sources
             this.Controls.Add(this.textBox);
             this.Name = "aDeviceGetHardwareInfo";
             this.Size = new System.Drawing.Size(240, 200);
-            this.GotFocus += new System.EventHandler(this.OnFocus);
+            this.Enter += new System.EventHandler(this.OnFocus);
             this.ResumeLayout(false);
 
         }
@@ -65,7 +65,7 @@ namespace DeviceApiSample.Sources
 
         private void OnFocus(object sender, EventArgs e)
         {
-            // GotFocus fires repeatedly; the flag keeps the three queries to a single run.
+            // Enter fires repeatedly; the flag keeps the three queries to a single run.
             if (m_bOpen == false)
             {
                 m_bOpen = true;

@@ -55,7 +55,7 @@ namespace DeviceApiSample.Sources
             this.Controls.Add(this.textBox2);
             this.Name = "aDeviceGetIplInfo";
             this.Size = new System.Drawing.Size(240, 200);
-            this.GotFocus += new System.EventHandler(this.OnFocus);
+            this.Enter += new System.EventHandler(this.OnFocus);
             this.ResumeLayout(false);
 
         }
@@ -69,7 +69,7 @@ namespace DeviceApiSample.Sources
 
         private void OnFocus(object sender, EventArgs e)
         {
-            // GotFocus fires on every activation; the flag limits the device query to the first
+            // Enter fires on every activation; the flag limits the device query to the first
             // one.
             if (m_bOpen == false)
             {

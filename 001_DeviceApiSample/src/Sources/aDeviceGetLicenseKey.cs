@@ -35,7 +35,7 @@ namespace DeviceApiSample.Sources
             this.Controls.Add(this.textBox);
             this.Name = "aDeviceGetLicenseKey";
             this.Size = new System.Drawing.Size(240, 200);
-            this.GotFocus += new EventHandler(OnFocus);
+            this.Enter += new EventHandler(OnFocus);
             this.ResumeLayout(false);
 
         }

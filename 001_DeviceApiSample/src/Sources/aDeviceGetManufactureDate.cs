@@ -16,7 +16,7 @@ namespace DeviceApiSample.Sources
 		private System.Windows.Forms.TextBox textBox;
 
 		/// <summary>
-		/// The other info screens set this on their first GotFocus so the device is queried only
+		/// The other info screens set this on their first Enter so the device is queried only
 		/// once.
 		/// </summary>
 		private bool m_bOpen = false;	// for performance
@@ -61,14 +61,14 @@ namespace DeviceApiSample.Sources
 			this.Controls.Add(this.textBox);
 			this.Name = "aDeviceGetManufactureDate";
 			this.Size = new System.Drawing.Size(240, 200);
-			this.GotFocus += new System.EventHandler(this.OnFocus);
+			this.Enter += new System.EventHandler(this.OnFocus);
 			this.ResumeLayout(false);
 		}
 		#endregion
 
 		public aDeviceGetManufactureDate()
 		{
-			// Must come first: it creates the text box and subscribes OnFocus to GotFocus.
+			// Must come first: it creates the text box and subscribes OnFocus to Enter.
 			InitializeComponent();
 			this.Name = "aDeviceGetManufactureDate";
 		}

@@ -63,7 +63,7 @@ namespace DeviceApiSample.Sources
 			this.Controls.Add(this.textBox2);
 			this.Name = "aDeviceGetOsInfo";
             this.Size = new System.Drawing.Size(240, 200);
-            this.GotFocus += new System.EventHandler(this.OnFocus);
+            this.Enter += new System.EventHandler(this.OnFocus);
 			this.ResumeLayout(false);
 		}
 
@@ -79,7 +79,7 @@ namespace DeviceApiSample.Sources
 
 
         /// <summary>
-        /// Queries only on the first GotFocus. m_bOpen is set before the call, so a failed query is
+        /// Queries only on the first Enter. m_bOpen is set before the call, so a failed query is
         /// not retried.
         /// </summary>
         private void OnFocus(System.Object sender, System.EventArgs e)

@@ -52,7 +52,7 @@ namespace DeviceApiSample.Sources
 			this.Controls.Add(this.textBox);
 			this.Name = "aDeviceGetRfidType";
 			this.Size = new System.Drawing.Size(240, 200);
-			this.GotFocus += new System.EventHandler(this.OnFocus);
+			this.Enter += new System.EventHandler(this.OnFocus);
 
 			this.ResumeLayout(false);
 

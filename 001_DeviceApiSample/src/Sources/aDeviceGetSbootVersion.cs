@@ -24,7 +24,7 @@ namespace DeviceApiSample.Sources
 
 
 		/// <summary>
-		/// GotFocus is raised each time the page gains focus. The flag is set before the device
+		/// Enter is raised each time the page gains focus. The flag is set before the device
 		/// call, so the read runs only once, and a failed read is not retried.
 		/// </summary>
 		private void OnFocus(object sender, EventArgs e)
@@ -127,7 +127,7 @@ namespace DeviceApiSample.Sources
 			this.Controls.Add(this.textBox2);
 			this.Name = "aDeviceGetSbootInfo";
 			this.Size = new System.Drawing.Size(240, 200);
-			this.GotFocus += new System.EventHandler(this.OnFocus);
+			this.Enter += new System.EventHandler(this.OnFocus);
 			this.ResumeLayout(false);
 
 		}

@@ -64,13 +64,13 @@ namespace DeviceApiSample.Sources
 			this.Controls.Add(this.textBox);
 			this.Name = "aDeviceGetScannerSN";
 			this.Size = new System.Drawing.Size(240, 200);
-			this.GotFocus += new System.EventHandler(this.OnFocus);
+			this.Enter += new System.EventHandler(this.OnFocus);
 			this.ResumeLayout(false);
 		}
 		#endregion
 
 		/// <summary>
-		/// The designer code attaches OnFocus to GotFocus, so the details are fetched each time the
+		/// The designer code attaches OnFocus to Enter, so the details are fetched each time the
 		/// control gains focus, not when it is built.
 		/// </summary>
 		public aDeviceGetScannerSN()

@@ -74,7 +74,7 @@ namespace DeviceApiSample.Sources
 			this.Controls.Add(this.textBox2);
 			this.Name = "aDeviceGetSbootInfo";
 			this.Size = new System.Drawing.Size(240, 200);
-			this.GotFocus += new System.EventHandler(this.OnFocus);
+			this.Enter += new System.EventHandler(this.OnFocus);
 			this.ResumeLayout(false);
 		}
 		#endregion

@@ -95,7 +95,7 @@ namespace DeviceApiSample.Sources
 			this.Controls.Add(this.comboBox1);
 			this.Name = "aDeviceSetBatterySuspendTime";
 			this.Size = new System.Drawing.Size(240, 200);
-			this.GotFocus += new System.EventHandler(this.OnFocus);
+			this.Enter += new System.EventHandler(this.OnFocus);
 			this.ResumeLayout(false);
 
 		}

@@ -111,7 +111,7 @@ namespace DeviceApiSample.Sources
 			this.Name = "aDisplaySetBkltBrightness";
 			this.Size = new System.Drawing.Size(240, 200);
 
-			this.GotFocus += new System.EventHandler(this.OnFocus);
+			this.Enter += new System.EventHandler(this.OnFocus);
 
 			this.ResumeLayout(false);
 		}

@@ -186,7 +186,7 @@ namespace DeviceApiSample.Sources {
 			this.Controls.Add(this.TimeTextBox);
 			this.Name = "aGPSSetPoweredTimeInSuspend";
 			this.Size = new System.Drawing.Size(240, 200);
-			this.GotFocus += new System.EventHandler(this.OnFocus);
+			this.Enter += new System.EventHandler(this.OnFocus);
 			this.ResumeLayout(false);
 
 		}

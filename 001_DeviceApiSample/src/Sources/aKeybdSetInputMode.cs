@@ -64,7 +64,7 @@ namespace DeviceApiSample.Sources
 			this.Controls.Add(this.comboBox);
 			this.Name = "KeybdSetInputMode";
 			this.Size = new System.Drawing.Size(240, 200);
-			this.GotFocus += new System.EventHandler(this.OnFocus);
+			this.Enter += new System.EventHandler(this.OnFocus);
 			this.ResumeLayout(false);
 		}
 		#endregion

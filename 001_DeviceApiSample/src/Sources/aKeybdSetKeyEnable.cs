@@ -112,7 +112,7 @@ namespace DeviceApiSample.Sources
 			this.Controls.Add(this.textBox);
 			this.Name = "aKeybdSetEnable";
 			this.Size = new System.Drawing.Size(240, 220);
-			this.GotFocus += new System.EventHandler(this.OnFocus);
+			this.Enter += new System.EventHandler(this.OnFocus);
 			this.ResumeLayout(false);
 		}
 		#endregion

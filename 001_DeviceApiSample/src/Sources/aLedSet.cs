@@ -33,7 +33,7 @@ namespace DeviceApiSample.Sources
             this.Controls.Add(this.comboBox);
             this.Name = "aLedSet";
             this.Size = new System.Drawing.Size(240, 200);
-            this.GotFocus += new EventHandler(OnFocus);
+            this.Enter += new EventHandler(OnFocus);
             this.ResumeLayout(false);
 
         }

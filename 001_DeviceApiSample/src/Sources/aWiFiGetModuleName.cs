@@ -59,7 +59,7 @@ namespace DeviceApiSample.Sources
             this.Name = "aWiFiGetModuleName";
             this.Size = new System.Drawing.Size(240, 200);
 
-            this.GotFocus += new EventHandler(OnFocus);
+            this.Enter += new EventHandler(OnFocus);
 
             this.ResumeLayout(false);
         }

@@ -525,9 +525,8 @@ namespace DorroLio
 				UUID = sdk.aDORBENOR_GetConfigByIndex(profilename, i);
 				if (UUID > 0)
 				{
-					// Return values 1 and 2 append a marker to the displayed name. The marker
-					// becomes part of the item text that the other handlers read back through
-					// ConfigList.Text.
+					// Return values 1 and 2 append a marker to the displayed name.
+					// SelectedProfileName strips it again before the name goes to the SDK.
 					if(UUID ==1)
 						ConfigList.Items.Add(Marshal.PtrToStringUni(profilename)+" $");
 					else if(UUID == 2)
@@ -541,6 +540,16 @@ namespace DorroLio
 			Marshal.FreeHGlobal(profilename);
 
 			return true;
+		}
+
+		/// <summary>
+		/// function to get the selected profile's name without the " $" or " #" marker
+		/// </summary>
+		/// <returns> profile name </returns>
+		private string SelectedProfileName()
+		{
+			string text = ConfigList.Text;
+			return text.EndsWith(" $") || text.EndsWith(" #") ? text.Substring(0, text.Length - 2) : text;
 		}
 
 		/// <summary>
@@ -567,7 +576,7 @@ namespace DorroLio
 			{
 				return;
 			}
-			string SelectProfileName = ConfigList.Text;
+			string SelectProfileName = SelectedProfileName();
 			IntPtr profilename = Marshal.StringToBSTR(SelectProfileName);
 			sdk.aDORBENOR_ActivateConfig( profilename );
 		}
@@ -653,7 +662,7 @@ namespace DorroLio
 			{
 				return;
 			}
-			string SelectProfileName = ConfigList.Text;
+			string SelectProfileName = SelectedProfileName();
 			IntPtr profilename = Marshal.StringToBSTR(SelectProfileName);
 			int StructureSize;
 			StructureSize = Marshal.SizeOf(DORBENOR_Config);
@@ -693,7 +702,7 @@ namespace DorroLio
 			{
 				return;
 			}
-			string SelectProfileName = ConfigList.Text;
+			string SelectProfileName = SelectedProfileName();
 			IntPtr profilename = Marshal.StringToBSTR(SelectProfileName);
 			sdk.aDORBENOR_DeleteConfig(profilename);
 			UpdateConfigList();
@@ -755,7 +764,7 @@ namespace DorroLio
 			{
 				return;
 			}
-			string SelectProfileName = ConfigList.Text;
+			string SelectProfileName = SelectedProfileName();
 			IntPtr profilename = Marshal.StringToBSTR(SelectProfileName);
 			IntPtr path = (IntPtr)0;
 			sdk.aDORBENOR_ExportConfig(profilename, path);
@@ -812,7 +821,7 @@ namespace DorroLio
 			{
 				return;
 			}
-			string SelectProfileName = ConfigList.Text;
+			string SelectProfileName = SelectedProfileName();
 			IntPtr profilename = Marshal.StringToBSTR(SelectProfileName);
 			// 1 enables the profile for automatic use. The list is then reloaded so it reflects
 			// the SDK's state.
@@ -833,7 +842,7 @@ namespace DorroLio
 			{
 				return;
 			}
-			string SelectProfileName = ConfigList.Text;
+			string SelectProfileName = SelectedProfileName();
 			IntPtr profilename = Marshal.StringToBSTR(SelectProfileName);
 			// 0 disables the profile for automatic use. The list is then reloaded.
 			sdk.aDORBENOR_AutoProfileEnableConfig(profilename, 0);

@@ -67,9 +67,9 @@ namespace DorroLio
 				for( int i = 0; i < ScanResultsCount; i++ )
 				{
 					// Entry i is read from result + i * structsize. With three results, offsets
-					// are 0, structsize and 2 * structsize. Addresses are computed as 32-bit
+					// are 0, structsize and 2 * structsize. Addresses are computed as 64-bit
 					// integers.
-					DORBENOR_ScanResults[i] = (DORBENOR_SCAN_RESULTS)Marshal.PtrToStructure((System.IntPtr)((result.ToInt32()) + offset), typeof(DORBENOR_SCAN_RESULTS));
+					DORBENOR_ScanResults[i] = (DORBENOR_SCAN_RESULTS)Marshal.PtrToStructure((System.IntPtr)((result.ToInt64()) + offset), typeof(DORBENOR_SCAN_RESULTS));
 					offset = offset + structsize;
 				}
 
