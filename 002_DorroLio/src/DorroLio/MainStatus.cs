@@ -358,6 +358,7 @@ namespace DorroLio
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			this.AutoScroll = true;
+			this.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
 			this.ClientSize = new System.Drawing.Size(240, 305);
 			this.Controls.Add(this.SettingsButton);
 			this.Controls.Add(this.IPConfigButton);

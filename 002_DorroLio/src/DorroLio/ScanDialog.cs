@@ -194,6 +194,7 @@ namespace DorroLio
 			this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
 			this.AutoScroll = true;
+			this.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
 			this.ClientSize = new System.Drawing.Size(240, 268);
 			this.Controls.Add(this.ScanList);
 			this.Controls.Add(this.ExitButton);
