@@ -34,6 +34,7 @@ namespace DeviceApi
 		static readonly ushort[] OsInfo = { 7, 0, 0, 2015, 3, 12, 10, 24, 0, 2015, 2, 5, 2, 29, 1, 0x0409 };
 		static readonly ushort[] IplInfo = { 1, 12, 'R' | ('C' << 8), 2014, 11, 4, 16, 5, 0, 0, 0, 0, 0, 0, 2, 0x0409 };
 		static readonly ushort[] SbootInfo = { 2, 3, 0, 2014, 10, 21, 9, 40, 0, 0, 0, 0, 0, 0, 3, 0x0409 };
+		static readonly ushort[] XldrInfo = { 1, 8, 0, 2014, 9, 30, 11, 15, 0, 0, 0, 0, 0, 0, 4, 0x0409 };
 		static readonly DateTime ManufactureDate = new DateTime(2015, 4, 17, 14, 32, 5);
 		#endregion
 
@@ -141,6 +142,7 @@ namespace DeviceApi
 		public bool aDeviceGetOsInfo(IntPtr pInfo) { return WriteImageInfo(pInfo, OsInfo); }
 		public bool aDeviceGetIplInfo(IntPtr pInfo) { return WriteImageInfo(pInfo, IplInfo); }
 		public bool aDeviceGetSbootInfo(IntPtr pInfo) { return WriteImageInfo(pInfo, SbootInfo); }
+		public bool aDeviceGetXldrInfo(IntPtr pInfo) { return WriteImageInfo(pInfo, XldrInfo); }
 		public bool aDeviceGetManufactureDate(IntPtr pDateTime) { return WriteDateTime(pDateTime, ManufactureDate); }
 		public bool aDeviceGetOsDateTime(IntPtr pDateTime) { return WriteDateTime(pDateTime, DateTime.Now); }
 

@@ -53,7 +53,7 @@ namespace DeviceApiSample.Tests
         [InlineData("aDeviceGetIplVersion", "01.12 RC", "11/04/2014")]
         [InlineData("aDeviceGetOsInfo", "07.00 ", "3/12/2015")]
         [InlineData("aDeviceGetSbootVersion", "02.03 ", "10/21/2014")]
-        [InlineData("aDeviceGetXldrInfo", "02.03 ", "10/21/2014")]
+        [InlineData("aDeviceGetXldrInfo", "01.08 ", "9/30/2014")]
         public void InfoPanelShowsDeviceValue(string name, string text, string text2 = null) => Run(() =>
         {
             var panel = Open(name);
@@ -122,6 +122,17 @@ namespace DeviceApiSample.Tests
         });
 
         [Fact]
+        public void SuspendTimeNotInTheListIsShownButNotWritten() => Run(() =>
+        {
+            new CDeviceApi().aDeviceSetBatterySuspendTime(150);
+            new CDeviceApi().aDeviceSetExternalSuspendTime(450);
+            var panel = Open("aDeviceSetBatterySuspendTime");
+            Assert.Equal("Always on", Text(panel, "comboBox2"));
+            Assert.Equal(150, Read("aDeviceGetBatterySuspendTime"));
+            Assert.Equal(450, Read("aDeviceGetExternalSuspendTime"));
+        });
+
+        [Fact]
         public void GpsPoweredTimeShowsSavesAndDisables() => Run(() =>
         {
             new CDeviceApi().aGpsSetPoweredTimeInSuspend(30);
@@ -130,6 +141,10 @@ namespace DeviceApiSample.Tests
             Assert.Equal("30", Text(panel, "TimeTextBox"));
             Get<TextBox>(panel, "TimeTextBox").Text = "45";
             Call(panel, "SaveButton_Click");
+            Assert.Equal(45, Read("aGpsGetPoweredTimeInSuspend"));
+            Get<TextBox>(panel, "TimeTextBox").Text = "-5";
+            Call(panel, "SaveButton_Click");
+            Assert.Equal(new[] { "aGPSSetPoweredTimeInSuspend : parameter error" }, TakeShown());
             Assert.Equal(45, Read("aGpsGetPoweredTimeInSuspend"));
             Get<RadioButton>(panel, "DisableRadio").Checked = true;
             Assert.Equal(0, Read("aGpsGetPoweredTimeInSuspend"));
@@ -261,13 +276,17 @@ namespace DeviceApiSample.Tests
         public void SensorValuesShowEachReading(string name, string tick, string patterns) => Run(() =>
         {
             var panel = Open(name);
-            Get<Timer>(panel, "dataTimer").Stop();
+            var timer = Get<Timer>(panel, "dataTimer");
+            timer.Stop();
             Call(panel, tick);
             var boxes = panel.Controls.OfType<TextBox>().ToArray();
             var regexes = patterns.Split('|');
             Assert.Equal(regexes.Length, boxes.Length);
             for (int i = 0; i < boxes.Length; i++)
                 Assert.Matches("^" + regexes[i] + "$", boxes[i].Text);
+            timer.Start();
+            panel.Dispose();
+            Assert.False(timer.Enabled);
         });
 
         [Fact]
@@ -290,6 +309,9 @@ namespace DeviceApiSample.Tests
             Get<TextBox>(panel, "textBox_time").Text = "0";    // the device refuses a silent sound
             Call(panel, "button_execute_Click");
             Assert.Equal(new[] { "aBuzzerPlay : function failed" }, TakeShown());
+            Get<TextBox>(panel, "textBox_time").Text = "";
+            Call(panel, "button_execute_Click");
+            Assert.Equal(new[] { "aBuzzerPlay : parameter error" }, TakeShown());
         });
     }
 }

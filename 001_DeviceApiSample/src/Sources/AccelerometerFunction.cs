@@ -152,84 +152,89 @@ namespace DeviceApiSample.Sources
 			int iAccelerometerSupport;
 			IntPtr lpSupport = Marshal.AllocHGlobal(sizeof(UInt32));
 
-			if( false == api.aSensorSupported((uint)eSensor.SENSOR_ACCELEROMETER, lpSupport))
+			try
 			{
-				ErrorResult.FuncError(Name);
-				return;
-			}
-			else
-			{
-				iAccelerometerSupport = (int)Marshal.ReadInt32(lpSupport);
-
-				if ( iAccelerometerSupport == 1 )
+				if( false == api.aSensorSupported((uint)eSensor.SENSOR_ACCELEROMETER, lpSupport))
 				{
-					if( false == api.aSensorGetEnable((uint)eSensor.SENSOR_ACCELEROMETER, lpEnable))
-					{
-						ErrorResult.FuncError(Name);
-						return;
-					}
-				
-					iResult = (int)Marshal.ReadInt32(lpEnable);
-
-					// The accelerometer is switched on if it is off, so the rotation and
-					// screen-off settings that follow can take effect.
-					if( iResult != 1 )
-					{
-						api.aSensorSetEnable((uint)eSensor.SENSOR_ACCELEROMETER, 1);
-					}
-
-					if( false == api.aAccelerometerGetDisplayRotation(lpEnable))
-					{
-						ErrorResult.FuncError(Name);
-						return;
-					}
-
-					iResult = (int)Marshal.ReadInt32(lpEnable);
-
-					if( iResult == 1 )
-					{
-						check_AutoRotation.Checked = true;
-						label_AutoRotation.Text = "ON";
-					}
-					else
-					{
-						check_AutoRotation.Checked = false;
-						label_AutoRotation.Text = "OFF";
-					}
-
-					if( false == api.aAccelerometerGetDisplayOff(lpEnable))
-					{
-						ErrorResult.FuncError(Name);
-						return;
-					}
-
-					iResult = (int)Marshal.ReadInt32(lpEnable);
-
-					if( iResult == 1 )
-					{
-						check_AutoDisplayOff.Checked = true;
-						label_AutoDisplayOff.Text = "ON";
-					}
-					else
-					{
-						check_AutoDisplayOff.Checked = false;
-						label_AutoDisplayOff.Text = "OFF";
-					}
+					ErrorResult.FuncError(Name);
+					return;
 				}
 				else
 				{
-					// Without accelerometer support the controls are hidden rather than left
-					// usable.
-					this.check_AutoRotation.Visible = false;
-					this.label_AutoRotation.Visible = false;
-					this.check_AutoDisplayOff.Visible = false;
-					this.label_AutoDisplayOff.Visible = false;
-				}
+					iAccelerometerSupport = (int)Marshal.ReadInt32(lpSupport);
 
+					if ( iAccelerometerSupport == 1 )
+					{
+						if( false == api.aSensorGetEnable((uint)eSensor.SENSOR_ACCELEROMETER, lpEnable))
+						{
+							ErrorResult.FuncError(Name);
+							return;
+						}
+				
+						iResult = (int)Marshal.ReadInt32(lpEnable);
+
+						// The accelerometer is switched on if it is off, so the rotation and
+						// screen-off settings that follow can take effect.
+						if( iResult != 1 )
+						{
+							api.aSensorSetEnable((uint)eSensor.SENSOR_ACCELEROMETER, 1);
+						}
+
+						if( false == api.aAccelerometerGetDisplayRotation(lpEnable))
+						{
+							ErrorResult.FuncError(Name);
+							return;
+						}
+
+						iResult = (int)Marshal.ReadInt32(lpEnable);
+
+						if( iResult == 1 )
+						{
+							check_AutoRotation.Checked = true;
+							label_AutoRotation.Text = "ON";
+						}
+						else
+						{
+							check_AutoRotation.Checked = false;
+							label_AutoRotation.Text = "OFF";
+						}
+
+						if( false == api.aAccelerometerGetDisplayOff(lpEnable))
+						{
+							ErrorResult.FuncError(Name);
+							return;
+						}
+
+						iResult = (int)Marshal.ReadInt32(lpEnable);
+
+						if( iResult == 1 )
+						{
+							check_AutoDisplayOff.Checked = true;
+							label_AutoDisplayOff.Text = "ON";
+						}
+						else
+						{
+							check_AutoDisplayOff.Checked = false;
+							label_AutoDisplayOff.Text = "OFF";
+						}
+					}
+					else
+					{
+						// Without accelerometer support the controls are hidden rather than left
+						// usable.
+						this.check_AutoRotation.Visible = false;
+						this.label_AutoRotation.Visible = false;
+						this.check_AutoDisplayOff.Visible = false;
+						this.label_AutoDisplayOff.Visible = false;
+					}
+
+				}
 			}
-			// These frees are reached only on success; an early return skips them.
-			Marshal.FreeHGlobal(lpEnable);
-			Marshal.FreeHGlobal(lpSupport);
+			finally
+			{
+				Marshal.FreeHGlobal(lpEnable);
+				Marshal.FreeHGlobal(lpSupport);
+			}
 		}// end private void  GetState()
 	}// end public class AccelerometerFunction : System.Windows.Forms.UserControl
 }

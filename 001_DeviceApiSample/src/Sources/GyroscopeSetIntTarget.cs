@@ -92,28 +92,36 @@ namespace DeviceApiSample.Sources
 			IntPtr supported = Marshal.AllocHGlobal(4);
 			IntPtr gyr_enable = Marshal.AllocHGlobal(4);
 
-			if (!api.aSensorSupported(4, supported)) // Supported - Check Supported of Gyroscope
+			try
 			{
-				ErrorResult.FuncError(this.Name);
-				return;
-			}
-
-			GyrSupported = Marshal.ReadInt32(supported);
-
-			if (GyrSupported == 1)
-			{
-				if (!api.aSensorGetEnable(4, gyr_enable)) // Get Enable Value
+				if (!api.aSensorSupported(4, supported)) // Supported - Check Supported of Gyroscope
 				{
 					ErrorResult.FuncError(this.Name);
 					return;
 				}
 
-				enable_val = Marshal.ReadInt32(gyr_enable);
+				GyrSupported = Marshal.ReadInt32(supported);
 
-				if (enable_val != 1)
+				if (GyrSupported == 1)
 				{
-					api.aSensorSetEnable(4, 1);   // Enable the gyroscope sensor
+					if (!api.aSensorGetEnable(4, gyr_enable)) // Get Enable Value
+					{
+						ErrorResult.FuncError(this.Name);
+						return;
+					}
+
+					enable_val = Marshal.ReadInt32(gyr_enable);
+
+					if (enable_val != 1)
+					{
+						api.aSensorSetEnable(4, 1);   // Enable the gyroscope sensor
+					}
 				}
+			}
+			finally
+			{
+				Marshal.FreeHGlobal(supported);
+				Marshal.FreeHGlobal(gyr_enable);
 			}
 		}
 
@@ -122,21 +130,26 @@ namespace DeviceApiSample.Sources
 			// The 12 bytes hold three 32-bit values: X at offset 0, Y at 4, Z at 8. The 3 passed
 			// to the call is that count.
 			IntPtr ptr_gyr_data = Marshal.AllocHGlobal(4 * 3);
-			if (!api.aSensorGetCurrentValue(4, ptr_gyr_data, 3))
+			try
 			{
-				ErrorResult.FuncError(this.Name);
-				return;
+				if (!api.aSensorGetCurrentValue(4, ptr_gyr_data, 3))
+				{
+					ErrorResult.FuncError(this.Name);
+					return;
+				}
+
+				int x = Marshal.ReadInt32(ptr_gyr_data,0);
+				int y = Marshal.ReadInt32(ptr_gyr_data,4);
+				int z = Marshal.ReadInt32(ptr_gyr_data,8);
+
+				// For example, X 12, Y -3, Z 0 gives "X:12, Y:-3, Z:0".
+				string dispString = "X:" + x +", Y:"+ y+", Z:" +z;
+				this.textBox_GyrIntData.Text = dispString;
 			}
-
-			int x = Marshal.ReadInt32(ptr_gyr_data,0);
-			int y = Marshal.ReadInt32(ptr_gyr_data,4);
-			int z = Marshal.ReadInt32(ptr_gyr_data,8);
-
-			// For example, X 12, Y -3, Z 0 gives "X:12, Y:-3, Z:0".
-			string dispString = "X:" + x +", Y:"+ y+", Z:" +z;
-			this.textBox_GyrIntData.Text = dispString;
-
-			Marshal.FreeHGlobal(ptr_gyr_data);
+			finally
+			{
+				Marshal.FreeHGlobal(ptr_gyr_data);
+			}
 		}
 
 		/// <summary> 
@@ -150,6 +163,8 @@ namespace DeviceApiSample.Sources
 				{
 					components.Dispose();
 				}
+				// Closes the interrupt target window, so no later message reaches this control.
+				gyrIntMsgWnd.Dispose();
 			}
 			base.Dispose( disposing );
 		}

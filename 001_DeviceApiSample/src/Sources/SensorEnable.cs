@@ -158,206 +158,205 @@ namespace DeviceApiSample.Sources
 			int rVal_support;
 			IntPtr supported = Marshal.AllocHGlobal(4);
 
-			//Acc state
-			if(!api.aSensorSupported((uint)SENSOR_ACC,supported)){
-				// These early returns skip the FreeHGlobal calls at the end, so each failure
-				// leaves both blocks allocated.
-				ErrorResult.FuncError(base.Name);
-				return;
-			}		
-			rVal_support = Marshal.ReadInt32(supported);
-			// Only exactly 1 counts as supported; any other value hides the row.
-			if(rVal_support == 1){
-				if(!api.aSensorGetEnable((uint)SENSOR_ACC , enable )){
+			try{
+				//Acc state
+				if(!api.aSensorSupported((uint)SENSOR_ACC,supported)){
 					ErrorResult.FuncError(base.Name);
 					return;
+				}		
+				rVal_support = Marshal.ReadInt32(supported);
+				// Only exactly 1 counts as supported; any other value hides the row.
+				if(rVal_support == 1){
+					if(!api.aSensorGetEnable((uint)SENSOR_ACC , enable )){
+						ErrorResult.FuncError(base.Name);
+						return;
+					}
+					rVal = Marshal.ReadInt32(enable);
+					// Only exactly 1 counts as enabled; any other value is shown as OFF.
+					if(rVal == 1) {
+						check_AccEnable.Checked = true;
+						label_AccEnable.Text = "ON";
+					} else { 
+						check_AccEnable.Checked = false;
+						label_AccEnable.Text = "OFF";
+					}
+				}else{
+					// A hidden row stays hidden, because no later refresh sets Visible back to true.
+					check_AccEnable.Visible = false;
+					label_AccEnable.Visible = false;
 				}
-				rVal = Marshal.ReadInt32(enable);
-				// Only exactly 1 counts as enabled; any other value is shown as OFF.
-				if(rVal == 1) {
-					check_AccEnable.Checked = true;
-					label_AccEnable.Text = "ON";
-				} else { 
-					check_AccEnable.Checked = false;
-					label_AccEnable.Text = "OFF";
-				}
-			}else{
-				// A hidden row stays hidden, because no later refresh sets Visible back to true.
-				check_AccEnable.Visible = false;
-				label_AccEnable.Visible = false;
-			}
 				
-			//Light state
-			if(!api.aSensorSupported((uint)SENSOR_LIGHT,supported)){
-				ErrorResult.FuncError(base.Name);
-				return;
-			}		
-			rVal_support = Marshal.ReadInt32(supported);
-			if(rVal_support == 1){
-				if(!api.aSensorGetEnable((uint)SENSOR_LIGHT , enable )){
+				//Light state
+				if(!api.aSensorSupported((uint)SENSOR_LIGHT,supported)){
 					ErrorResult.FuncError(base.Name);
 					return;
+				}		
+				rVal_support = Marshal.ReadInt32(supported);
+				if(rVal_support == 1){
+					if(!api.aSensorGetEnable((uint)SENSOR_LIGHT , enable )){
+						ErrorResult.FuncError(base.Name);
+						return;
+					}
+					rVal = Marshal.ReadInt32(enable);
+					if(rVal == 1) {
+						check_LightEnable.Checked = true;
+						label_LightEnable.Text = "ON";
+					} else { 
+						check_LightEnable.Checked = false;
+						label_LightEnable.Text = "OFF";
+					}
+				}else{
+					check_LightEnable.Visible = false;
+					label_LightEnable.Visible = false;
 				}
-				rVal = Marshal.ReadInt32(enable);
-				if(rVal == 1) {
-					check_LightEnable.Checked = true;
-					label_LightEnable.Text = "ON";
-				} else { 
-					check_LightEnable.Checked = false;
-					label_LightEnable.Text = "OFF";
-				}
-			}else{
-				check_LightEnable.Visible = false;
-				label_LightEnable.Visible = false;
-			}
 
-			//Proximity state
-			if(!api.aSensorSupported((uint)SENSOR_INFRARED,supported)){
-				ErrorResult.FuncError(base.Name);
-				return;
-			}		
-			rVal_support = Marshal.ReadInt32(supported);
-			if(rVal_support == 1){
-				if(!api.aSensorGetEnable((uint)SENSOR_INFRARED , enable )){
+				//Proximity state
+				if(!api.aSensorSupported((uint)SENSOR_INFRARED,supported)){
 					ErrorResult.FuncError(base.Name);
 					return;
+				}		
+				rVal_support = Marshal.ReadInt32(supported);
+				if(rVal_support == 1){
+					if(!api.aSensorGetEnable((uint)SENSOR_INFRARED , enable )){
+						ErrorResult.FuncError(base.Name);
+						return;
+					}
+					rVal = Marshal.ReadInt32(enable);
+					if(rVal == 1) {
+						check_ProximityEnable.Checked = true;
+						label_ProximityEnable.Text = "ON";
+					} else { 
+						check_ProximityEnable.Checked = false;
+						label_ProximityEnable.Text = "OFF";
+					}
+				}else{
+					check_ProximityEnable.Visible = false;
+					label_ProximityEnable.Visible = false;
 				}
-				rVal = Marshal.ReadInt32(enable);
-				if(rVal == 1) {
-					check_ProximityEnable.Checked = true;
-					label_ProximityEnable.Text = "ON";
-				} else { 
-					check_ProximityEnable.Checked = false;
-					label_ProximityEnable.Text = "OFF";
-				}
-			}else{
-				check_ProximityEnable.Visible = false;
-				label_ProximityEnable.Visible = false;
-			}
 
-			//Gyro state
-			if(!api.aSensorSupported((uint)SENSOR_GYRO,supported)){
-				ErrorResult.FuncError(base.Name);
-				return;
-			}		
-			rVal_support = Marshal.ReadInt32(supported);
-			if(rVal_support == 1){
-				if(!api.aSensorGetEnable((uint)SENSOR_GYRO , enable )){
+				//Gyro state
+				if(!api.aSensorSupported((uint)SENSOR_GYRO,supported)){
 					ErrorResult.FuncError(base.Name);
 					return;
+				}		
+				rVal_support = Marshal.ReadInt32(supported);
+				if(rVal_support == 1){
+					if(!api.aSensorGetEnable((uint)SENSOR_GYRO , enable )){
+						ErrorResult.FuncError(base.Name);
+						return;
+					}
+					rVal = Marshal.ReadInt32(enable);
+					if(rVal == 1) {
+						check_GyroEnable.Checked = true;
+						label_GyroEnable.Text = "ON";
+					} else { 
+						check_GyroEnable.Checked = false;
+						label_GyroEnable.Text = "OFF";
+					}
+				}else{
+					check_GyroEnable.Visible = false;
+					label_GyroEnable.Visible = false;
 				}
-				rVal = Marshal.ReadInt32(enable);
-				if(rVal == 1) {
-					check_GyroEnable.Checked = true;
-					label_GyroEnable.Text = "ON";
-				} else { 
-					check_GyroEnable.Checked = false;
-					label_GyroEnable.Text = "OFF";
-				}
-			}else{
-				check_GyroEnable.Visible = false;
-				label_GyroEnable.Visible = false;
-			}
 
-			//Temperture state
-			if(!api.aSensorSupported((uint)SENSOR_TEMPERTURE,supported)){
-				ErrorResult.FuncError(base.Name);
-				return;
-			}		
-			rVal_support = Marshal.ReadInt32(supported);
-			if(rVal_support == 1){
-				if(!api.aSensorGetEnable((uint)SENSOR_TEMPERTURE , enable )){
+				//Temperture state
+				if(!api.aSensorSupported((uint)SENSOR_TEMPERTURE,supported)){
 					ErrorResult.FuncError(base.Name);
 					return;
+				}		
+				rVal_support = Marshal.ReadInt32(supported);
+				if(rVal_support == 1){
+					if(!api.aSensorGetEnable((uint)SENSOR_TEMPERTURE , enable )){
+						ErrorResult.FuncError(base.Name);
+						return;
+					}
+					rVal = Marshal.ReadInt32(enable);
+					if(rVal == 1) {
+						check_TemperatureEnable.Checked = true;
+						label_TemperatureEnable.Text = "ON";
+					} else { 
+						check_TemperatureEnable.Checked = false;
+						label_TemperatureEnable.Text = "OFF";
+					}
+				}else{
+					check_TemperatureEnable.Visible = false;
+					label_TemperatureEnable.Visible = false;
 				}
-				rVal = Marshal.ReadInt32(enable);
-				if(rVal == 1) {
-					check_TemperatureEnable.Checked = true;
-					label_TemperatureEnable.Text = "ON";
-				} else { 
-					check_TemperatureEnable.Checked = false;
-					label_TemperatureEnable.Text = "OFF";
-				}
-			}else{
-				check_TemperatureEnable.Visible = false;
-				label_TemperatureEnable.Visible = false;
-			}
 
-			//CPU state
-			if(!api.aSensorSupported((uint)SENSOR_CPU,supported)){
-				ErrorResult.FuncError(base.Name);
-				return;
-			}		
-			rVal_support = Marshal.ReadInt32(supported);
-			if(rVal_support == 1){
-				if(!api.aSensorGetEnable((uint)SENSOR_CPU , enable )){
+				//CPU state
+				if(!api.aSensorSupported((uint)SENSOR_CPU,supported)){
 					ErrorResult.FuncError(base.Name);
 					return;
+				}		
+				rVal_support = Marshal.ReadInt32(supported);
+				if(rVal_support == 1){
+					if(!api.aSensorGetEnable((uint)SENSOR_CPU , enable )){
+						ErrorResult.FuncError(base.Name);
+						return;
+					}
+					rVal = Marshal.ReadInt32(enable);
+					if(rVal == 1) {
+						check_CPUTempEnable.Checked = true;
+						label_CPUTempEnable.Text = "ON";
+					} else { 
+						check_CPUTempEnable.Checked = false;
+						label_CPUTempEnable.Text = "OFF";
+					}
+				}else{
+					check_CPUTempEnable.Visible = false;
+					label_CPUTempEnable.Visible = false;
 				}
-				rVal = Marshal.ReadInt32(enable);
-				if(rVal == 1) {
-					check_CPUTempEnable.Checked = true;
-					label_CPUTempEnable.Text = "ON";
-				} else { 
-					check_CPUTempEnable.Checked = false;
-					label_CPUTempEnable.Text = "OFF";
-				}
-			}else{
-				check_CPUTempEnable.Visible = false;
-				label_CPUTempEnable.Visible = false;
-			}
 
-			//Pressure state
-			if(!api.aSensorSupported((uint)SENSOR_PRESSURE,supported)){
-				ErrorResult.FuncError(base.Name);
-				return;
-			}		
-			rVal_support = Marshal.ReadInt32(supported);
-			if(rVal_support == 1){
-				if(!api.aSensorGetEnable((uint)SENSOR_PRESSURE , enable )){
+				//Pressure state
+				if(!api.aSensorSupported((uint)SENSOR_PRESSURE,supported)){
 					ErrorResult.FuncError(base.Name);
 					return;
+				}		
+				rVal_support = Marshal.ReadInt32(supported);
+				if(rVal_support == 1){
+					if(!api.aSensorGetEnable((uint)SENSOR_PRESSURE , enable )){
+						ErrorResult.FuncError(base.Name);
+						return;
+					}
+					rVal = Marshal.ReadInt32(enable);
+					if(rVal == 1) {
+						check_PressureEnable.Checked = true;
+						label_PressureEnable.Text = "ON";
+					} else { 
+						check_PressureEnable.Checked = false;
+						label_PressureEnable.Text = "OFF";
+					}
+				}else{
+					check_PressureEnable.Visible = false;
+					label_PressureEnable.Visible = false;
 				}
-				rVal = Marshal.ReadInt32(enable);
-				if(rVal == 1) {
-					check_PressureEnable.Checked = true;
-					label_PressureEnable.Text = "ON";
-				} else { 
-					check_PressureEnable.Checked = false;
-					label_PressureEnable.Text = "OFF";
-				}
-			}else{
-				check_PressureEnable.Visible = false;
-				label_PressureEnable.Visible = false;
-			}
 
-			//Compass state
-			if(!api.aSensorSupported((uint)SENSOR_MAGNETIC,supported)){
-				ErrorResult.FuncError(base.Name);
-				return;
-			}		
-			rVal_support = Marshal.ReadInt32(supported);
-			if(rVal_support == 1){
-				if(!api.aSensorGetEnable((uint)SENSOR_MAGNETIC , enable )){
+				//Compass state
+				if(!api.aSensorSupported((uint)SENSOR_MAGNETIC,supported)){
 					ErrorResult.FuncError(base.Name);
 					return;
+				}		
+				rVal_support = Marshal.ReadInt32(supported);
+				if(rVal_support == 1){
+					if(!api.aSensorGetEnable((uint)SENSOR_MAGNETIC , enable )){
+						ErrorResult.FuncError(base.Name);
+						return;
+					}
+					rVal = Marshal.ReadInt32(enable);
+					if(rVal == 1) {
+						check_CompassEnable.Checked = true;
+						label_CompassEnable.Text = "ON";
+					} else { 
+						check_CompassEnable.Checked = false;
+						label_CompassEnable.Text = "OFF";
+					}
+				}else{
+					check_CompassEnable.Visible = false;
+					label_CompassEnable.Visible = false;
 				}
-				rVal = Marshal.ReadInt32(enable);
-				if(rVal == 1) {
-					check_CompassEnable.Checked = true;
-					label_CompassEnable.Text = "ON";
-				} else { 
-					check_CompassEnable.Checked = false;
-					label_CompassEnable.Text = "OFF";
-				}
-			}else{
-				check_CompassEnable.Visible = false;
-				label_CompassEnable.Visible = false;
+			}finally{
+				Marshal.FreeHGlobal(enable);
+				Marshal.FreeHGlobal(supported);
 			}
-			
-			// Both blocks are freed only when every sensor was read without error.
-			Marshal.FreeHGlobal(enable);
-			Marshal.FreeHGlobal(supported);
 		}
 		#region Component Designer generated code
 		/// <summary> 

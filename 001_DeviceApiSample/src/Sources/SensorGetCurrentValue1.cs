@@ -32,6 +32,8 @@ namespace DeviceApiSample.Sources
 				{
 					components.Dispose();
 				}
+				// The timer is not in components, so it is stopped here.
+				dataTimer.Dispose();
 			}
 			base.Dispose (disposing);
 		}

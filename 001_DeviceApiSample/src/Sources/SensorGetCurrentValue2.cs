@@ -43,6 +43,8 @@ namespace DeviceApiSample.Sources
 				{
 					components.Dispose();
 				}
+				// The timer is not in components, so it is stopped here.
+				dataTimer.Dispose();
 			}
 			base.Dispose( disposing );
 		}
@@ -159,66 +161,72 @@ namespace DeviceApiSample.Sources
 			// One buffer is reused for each sensor in turn.
 			IntPtr pInfo = Marshal.AllocHGlobal(20);
 
-			if (TempSupported == 1)
+			try
 			{
-				if (!api.aSensorGetCurrentValue(5/*Temperature*/,pInfo,1/*Reading number*/))
+				if (TempSupported == 1)
 				{
-					ErrorResult.FuncError(this.Name);
-					// A failed read ends this tick, so sensors later in the list are not updated
-					// until the next tick.
-					return;
+					if (!api.aSensorGetCurrentValue(5/*Temperature*/,pInfo,1/*Reading number*/))
+					{
+						ErrorResult.FuncError(this.Name);
+						// A failed read ends this tick, so sensors later in the list are not updated
+						// until the next tick.
+						return;
+					}
+					int Temperature=Marshal.ReadInt32(pInfo,0);
+					// Temperature arrives in tenths of a degree. For example, 253 is shown as "25.3
+					// C" and -25 as "-2.5 C".
+					String TempDataString = "Data : "+(Temperature < 0 ? "-" : "") + Math.Abs(Temperature/10) + "." + Math.Abs(Temperature%10) + " C";	
+					textBox_TempData.Text = TempDataString;				
 				}
-				int Temperature=Marshal.ReadInt32(pInfo,0);
-				// Temperature arrives in tenths of a degree. For example, 253 is shown as "25.3
-				// C".
-				String TempDataString = "Data : "+Temperature/10 + "." + Temperature%10 + " C";	
-				textBox_TempData.Text = TempDataString;				
-			}
 
-			if (CPUTempSupported == 1)
-			{
-				if (!api.aSensorGetCurrentValue(6/*CPUTemperature*/,pInfo,1/*Reading number*/))
+				if (CPUTempSupported == 1)
 				{
-					ErrorResult.FuncError(this.Name);
-					return;
+					if (!api.aSensorGetCurrentValue(6/*CPUTemperature*/,pInfo,1/*Reading number*/))
+					{
+						ErrorResult.FuncError(this.Name);
+						return;
+					}
+					int CPUTemperature=Marshal.ReadInt32(pInfo,0);
+					String CPUTempDataString = "Data : "+(CPUTemperature < 0 ? "-" : "") + Math.Abs(CPUTemperature/10) + "." + Math.Abs(CPUTemperature%10) + " C";	
+					textBox_CPUTempData.Text = CPUTempDataString;		
 				}
-				int CPUTemperature=Marshal.ReadInt32(pInfo,0);
-				String CPUTempDataString = "Data : "+CPUTemperature/10 + "." + CPUTemperature%10 + " C";	
-				textBox_CPUTempData.Text = CPUTempDataString;		
-			}
 
-			if (PressSupported == 1)
-			{
-				if (!api.aSensorGetCurrentValue(7/*Pressure*/,pInfo,2/*Reading number*/))
+				if (PressSupported == 1)
 				{
-					ErrorResult.FuncError(this.Name);
-					return;
+					if (!api.aSensorGetCurrentValue(7/*Pressure*/,pInfo,2/*Reading number*/))
+					{
+						ErrorResult.FuncError(this.Name);
+						return;
+					}
+					int Pressure = Marshal.ReadInt32(pInfo,0);
+					int Altitude = Marshal.ReadInt32(pInfo,4);
+					// Both values arrive in hundredths. D2 keeps the leading zero of the fraction:
+					// 101325 is shown as "1013.25 hPa" and 705 as "7.05 m".
+					String PressDataString = "P:"+Pressure/100 + "." + string.Format("{0:D2}",Pressure%100) + " hPa, A:"+(Altitude < 0 ? "-" : "") + Math.Abs(Altitude/100) + "." + string.Format("{0:D2}",Math.Abs(Altitude%100)) + " m";	
+					textBox_PressureData.Text = PressDataString;						
 				}
-				int Pressure = Marshal.ReadInt32(pInfo,0);
-				int Altitude = Marshal.ReadInt32(pInfo,4);
-				// Both values arrive in hundredths. D2 keeps the leading zero of the fraction:
-				// 101325 is shown as "1013.25 hPa" and 705 as "7.05 m".
-				String PressDataString = "P:"+Pressure/100 + "." + string.Format("{0:D2}",Pressure%100) + " hPa, A:"+Altitude/100 + "." + string.Format("{0:D2}",Altitude%100) + " m";	
-				textBox_PressureData.Text = PressDataString;						
-			}
 
-			if (CompassSupported == 1)
-			{
-				if (!api.aSensorGetCurrentValue(8/*Compass*/,pInfo,5/*Reading number*/))
+				if (CompassSupported == 1)
 				{
-					ErrorResult.FuncError(this.Name);
-					return;
+					if (!api.aSensorGetCurrentValue(8/*Compass*/,pInfo,5/*Reading number*/))
+					{
+						ErrorResult.FuncError(this.Name);
+						return;
+					}
+					// Five readings at offsets 0, 4, 8, 12 and 16, shown raw with no scaling.
+					int Compass = Marshal.ReadInt32(pInfo,0);
+					int Pitch = Marshal.ReadInt32(pInfo,4);
+					int Roll = Marshal.ReadInt32(pInfo,8);
+					int MagneticField = Marshal.ReadInt32(pInfo,12);
+					int Heading = Marshal.ReadInt32(pInfo,16);
+					String CompassDataString =  "A:"+Compass +", P:"+ Pitch +", R:"+ Roll +", MF:"+ MagneticField +", H:"+ Heading;	
+					textBox_CompassData.Text = CompassDataString;						
 				}
-				// Five readings at offsets 0, 4, 8, 12 and 16, shown raw with no scaling.
-				int Compass = Marshal.ReadInt32(pInfo,0);
-				int Pitch = Marshal.ReadInt32(pInfo,4);
-				int Roll = Marshal.ReadInt32(pInfo,8);
-				int MagneticField = Marshal.ReadInt32(pInfo,12);
-				int Heading = Marshal.ReadInt32(pInfo,16);
-				String CompassDataString =  "A:"+Compass +", P:"+ Pitch +", R:"+ Roll +", MF:"+ MagneticField +", H:"+ Heading;	
-				textBox_CompassData.Text = CompassDataString;						
 			}
-			Marshal.FreeHGlobal(pInfo);	
+			finally
+			{
+				Marshal.FreeHGlobal(pInfo);
+			}
 		}
 
 		/// <summary>
@@ -234,112 +242,118 @@ namespace DeviceApiSample.Sources
 			int Supported;
 			IntPtr pSupported = Marshal.AllocHGlobal(4);
 
-			if (!api.aSensorSupported(5/*Temperature*/,pSupported))
+			try
 			{
-				ErrorResult.FuncError(this.Name);
-				return;
-			}
-			Supported=Marshal.ReadInt32(pSupported);
-			if (Supported == 1)
-			{
-				TempSupported = 1;
-				if (!api.aSensorGetEnable(5/*Temperature*/,pEnabled))
+				if (!api.aSensorSupported(5/*Temperature*/,pSupported))
 				{
 					ErrorResult.FuncError(this.Name);
 					return;
 				}
-				Enabled=Marshal.ReadInt32(pEnabled);
-				if (Enabled != 1)
+				Supported=Marshal.ReadInt32(pSupported);
+				if (Supported == 1)
 				{
-					api.aSensorSetEnable(5/*Temperature*/,1);
+					TempSupported = 1;
+					if (!api.aSensorGetEnable(5/*Temperature*/,pEnabled))
+					{
+						ErrorResult.FuncError(this.Name);
+						return;
+					}
+					Enabled=Marshal.ReadInt32(pEnabled);
+					if (Enabled != 1)
+					{
+						api.aSensorSetEnable(5/*Temperature*/,1);
+					}
 				}
-			}
-			else
-			{
-				label_TempData.Visible = false;
-				textBox_TempData.Visible = false;
-			}
+				else
+				{
+					label_TempData.Visible = false;
+					textBox_TempData.Visible = false;
+				}
 
-			if (!api.aSensorSupported(6/*CPU Temperature*/,pSupported))
-			{
-				ErrorResult.FuncError(this.Name);
-				return;
-			}
-			Supported=Marshal.ReadInt32(pSupported);
-			if (Supported == 1)
-			{
-				CPUTempSupported = 1;
-				if (!api.aSensorGetEnable(6/*CPU Temperature*/,pEnabled))
+				if (!api.aSensorSupported(6/*CPU Temperature*/,pSupported))
 				{
 					ErrorResult.FuncError(this.Name);
 					return;
 				}
-				Enabled=Marshal.ReadInt32(pEnabled);
-				if (Enabled != 1)
+				Supported=Marshal.ReadInt32(pSupported);
+				if (Supported == 1)
 				{
-					api.aSensorSetEnable(6/*CPU Temperature*/,1);
+					CPUTempSupported = 1;
+					if (!api.aSensorGetEnable(6/*CPU Temperature*/,pEnabled))
+					{
+						ErrorResult.FuncError(this.Name);
+						return;
+					}
+					Enabled=Marshal.ReadInt32(pEnabled);
+					if (Enabled != 1)
+					{
+						api.aSensorSetEnable(6/*CPU Temperature*/,1);
+					}
 				}
-			}
-			else
-			{
-				label_CPUTempData.Visible = false;
-				textBox_CPUTempData.Visible = false;
-			}
+				else
+				{
+					label_CPUTempData.Visible = false;
+					textBox_CPUTempData.Visible = false;
+				}
 
-			if (!api.aSensorSupported(7/*Pressure*/,pSupported))
-			{
-				ErrorResult.FuncError(this.Name);
-				return;
-			}
-			Supported=Marshal.ReadInt32(pSupported);
-			if (Supported == 1)
-			{
-				PressSupported = 1;
-				if (!api.aSensorGetEnable(7/*Pressure*/,pEnabled))
+				if (!api.aSensorSupported(7/*Pressure*/,pSupported))
 				{
 					ErrorResult.FuncError(this.Name);
 					return;
 				}
-				Enabled=Marshal.ReadInt32(pEnabled);
-				if (Enabled != 1)
+				Supported=Marshal.ReadInt32(pSupported);
+				if (Supported == 1)
 				{
-					api.aSensorSetEnable(7/*Pressure*/,1);
+					PressSupported = 1;
+					if (!api.aSensorGetEnable(7/*Pressure*/,pEnabled))
+					{
+						ErrorResult.FuncError(this.Name);
+						return;
+					}
+					Enabled=Marshal.ReadInt32(pEnabled);
+					if (Enabled != 1)
+					{
+						api.aSensorSetEnable(7/*Pressure*/,1);
+					}
 				}
-			}
-			else
-			{
-				label_PressureData.Visible = false;
-				textBox_PressureData.Visible = false;
-			}
+				else
+				{
+					label_PressureData.Visible = false;
+					textBox_PressureData.Visible = false;
+				}
 
-			if (!api.aSensorSupported(8/*Compass*/,pSupported))
-			{
-				ErrorResult.FuncError(this.Name);
-				return;
-			}
-			Supported=Marshal.ReadInt32(pSupported);
-			if (Supported == 1)
-			{
-				CompassSupported = 1;
-				if (!api.aSensorGetEnable(8/*Compass*/,pEnabled))
+				if (!api.aSensorSupported(8/*Compass*/,pSupported))
 				{
 					ErrorResult.FuncError(this.Name);
 					return;
 				}
-				Enabled=Marshal.ReadInt32(pEnabled);
-				if (Enabled != 1)
+				Supported=Marshal.ReadInt32(pSupported);
+				if (Supported == 1)
 				{
-					api.aSensorSetEnable(8/*Compass*/,1);
+					CompassSupported = 1;
+					if (!api.aSensorGetEnable(8/*Compass*/,pEnabled))
+					{
+						ErrorResult.FuncError(this.Name);
+						return;
+					}
+					Enabled=Marshal.ReadInt32(pEnabled);
+					if (Enabled != 1)
+					{
+						api.aSensorSetEnable(8/*Compass*/,1);
+					}
+				}
+				else
+				{
+					label_CompassData.Visible = false;
+					textBox_CompassData.Visible = false;
 				}
 			}
-			else
+			finally
 			{
-				label_CompassData.Visible = false;
-				textBox_CompassData.Visible = false;
+				// Both buffers are reused across all four sensors and freed on every path.
+				Marshal.FreeHGlobal(pEnabled);
+				Marshal.FreeHGlobal(pSupported);
 			}
-			// Both buffers are reused across all four sensors.
-			Marshal.FreeHGlobal(pEnabled);	
-			Marshal.FreeHGlobal(pSupported);	
 		}
 	}
 }

@@ -113,6 +113,7 @@ namespace DeviceApiSample.Sources
 				// is read.
 				api.aSensorSupported(2/*Luminance*/, pSupported);
 				Supported=Marshal.ReadInt32(pSupported);
+				Marshal.FreeHGlobal(pSupported);
 				if (Supported == 1)
 				{
 					api.aSensorSetEnable(2/*Luminance*/,0);

@@ -69,6 +69,7 @@ namespace DeviceApiSample.Sources
 				// If sensor 2 reports support, it is disabled before the backlight value is read.
 				api.aSensorSupported(2,ptr_light_supported);
 				nLightSupported =  Marshal.ReadInt32(ptr_light_supported);
+				Marshal.FreeHGlobal(ptr_light_supported);
 				if (nLightSupported == 1)
 				{
 					api.aSensorSetEnable(2,0);

@@ -344,6 +344,7 @@ namespace DeviceApiSample.Sources
 			IntPtr ip = Marshal.StringToBSTR(prm);
 
 			bool ret = api.aBtA2DPConnect(ip);
+			Marshal.FreeBSTR(ip);
 
 			return ret;
 		}
@@ -361,6 +362,7 @@ namespace DeviceApiSample.Sources
 			IntPtr ip = Marshal.StringToBSTR(prm);
 
 			bool ret = api.aBtA2DPDisconnect(ip);
+			Marshal.FreeBSTR(ip);
 
 			return ret;
 		}

@@ -79,9 +79,15 @@ namespace DeviceApiSample.Sources
 
 			buzzer.scale = (uint) this.comboBox_scale.SelectedIndex;
 			buzzer.volume = (uint) this.comboBox_vol.SelectedIndex;
-			// Convert.ToUInt16 throws on empty or non-numeric text and on values above 65535.
-			// MaxLength 4 keeps typed input at 9999 or below.
-			buzzer.millisecond = System.Convert.ToUInt16(this.textBox_time.Text);
+			// Empty or non-numeric text is a parameter error. MaxLength 4 keeps typed input at
+			// 9999 or below.
+			ushort millisecond;
+			if (!ushort.TryParse(this.textBox_time.Text, out millisecond))
+			{
+				ErrorResult.ParamError(this.Name);
+				return;
+			}
+			buzzer.millisecond = millisecond;
 
 			// The buffer is sized from the marshaled layout of BUZZER_SOUND. The memory is freshly
 			// allocated, so StructureToPtr has nothing old to release.

@@ -87,7 +87,7 @@ namespace DeviceApiSample.Sources
                     {
                         // Any failed query ends the run; lines already written stay in the text
                         // box.
-                        ErrorResult.ParamError(this.Name);
+                        ErrorResult.FuncError(this.Name);
                         return;
                     }
                     int type = Marshal.ReadInt32(pType);
@@ -115,7 +115,7 @@ namespace DeviceApiSample.Sources
                     // wireless lan
                     if (api.aDeviceGetWlanType(pType) == false)
                     {
-                        ErrorResult.ParamError(this.Name);
+                        ErrorResult.FuncError(this.Name);
                         return;
                     }
                     type = Marshal.ReadInt32(pType);
@@ -144,7 +144,7 @@ namespace DeviceApiSample.Sources
                     // wireless wan
                     if (api.aDeviceGetWwanType(pType) == false)
                     {
-                        ErrorResult.ParamError(this.Name);
+                        ErrorResult.FuncError(this.Name);
                         return;
                     }
                     type = Marshal.ReadInt32(pType);

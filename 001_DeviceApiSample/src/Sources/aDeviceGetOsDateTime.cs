@@ -48,7 +48,7 @@ namespace DeviceApiSample.Sources
         public aDeviceGetOsDateTime()
         {
             InitializeComponent();
-            this.Name = "aDeviceGetOsInfo";
+            this.Name = "aDeviceGetOsDateTime";
         }
  
         

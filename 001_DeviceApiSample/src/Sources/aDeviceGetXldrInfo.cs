@@ -111,7 +111,7 @@ namespace DeviceApiSample.Sources
 
 				try
 				{
-					if( false == api.aDeviceGetSbootInfo(pStruct) )
+					if( false == api.aDeviceGetXldrInfo(pStruct) )
 					{
 						ErrorResult.FuncError(Name);
 						return;

@@ -102,8 +102,8 @@ namespace DeviceApiSample.Sources
 		#endregion
 
 		/// <summary>
-		/// Fires on user picks and on the SelectedIndex assignments in OnFocus. It writes both
-		/// timeouts each time, and only once both lists have a selection.
+		/// Fires on user picks and on the first list's assignment in OnFocus, which the guard
+		/// stops. It writes both timeouts each time, and only once both lists have a selection.
 		/// </summary>
 		private void comboBox_SelectedIndexChanged(object sender, EventArgs e)
 		{
@@ -253,9 +253,9 @@ namespace DeviceApiSample.Sources
 					}
 
 
-					// The second list is filled only after the first is selected. Setting the
-					// first selection therefore stops at the handler's guard, and the write
-					// happens when the second selection is set.
+					// The second list is filled only after the first is selected, so setting the
+					// first selection stops at the handler's guard. The handler is detached while
+					// the second selection is set, so showing the device's values writes nothing.
 					comboBox2.Items.Add("Always on");
 					comboBox2.Items.Add("1 Minute");
 					comboBox2.Items.Add("2 Minutes");
@@ -277,6 +277,7 @@ namespace DeviceApiSample.Sources
 
 					nTimeOut = Marshal.ReadInt32(ptrRet);
 
+					comboBox2.SelectedIndexChanged -= new System.EventHandler(this.comboBox_SelectedIndexChanged);
 					switch(nTimeOut)
 					{
 						case 0:
@@ -304,6 +305,7 @@ namespace DeviceApiSample.Sources
 							comboBox2.SelectedIndex = 0;
 							break;
 					}
+					comboBox2.SelectedIndexChanged += new System.EventHandler(this.comboBox_SelectedIndexChanged);
 
 
 				}

@@ -68,8 +68,11 @@ namespace DeviceApiSample.Sources
 					int level = (int)Marshal.ReadInt32(intPtr);
 
 					// Integer division truncates, so a device level of 75 shows as 7; levels
-					// outside 0..109 make the setter throw.
+					// outside 0..109 make the setter throw. The handler is detached meanwhile, so
+					// showing the level writes nothing back.
+					trackBar1.ValueChanged -= new EventHandler(trackBar1_ValueChanged);
 					trackBar1.Value = level / 10;
+					trackBar1.ValueChanged += new EventHandler(trackBar1_ValueChanged);
 				}
 				finally
 				{

@@ -45,6 +45,9 @@ namespace DeviceApiSample.Sources {
 			IntPtr		ptimeInSuspend		= Marshal.AllocHGlobal(4);
 			if(api.aGpsGetPoweredTimeInSuspend(ptimeInSuspend) == true){
 				int timeInSuspend = Marshal.ReadInt32(ptimeInSuspend);
+				// A read that failed on an earlier focus left the radio buttons locked.
+				DisableRadio.Enabled	= true;
+				EnableRadio.Enabled		= true;
 				// Zero or a negative value is shown as disabled, with the text box and Save button
 				// locked.
 				if(timeInSuspend <= 0){
@@ -111,11 +114,15 @@ namespace DeviceApiSample.Sources {
 		private void SaveButton_Click(object sender, System.EventArgs e)
 		{
 			string	strTimeInSuspendVal = TimeTextBox.Text;
-			// Convert.ToInt32 throws on empty or non-numeric text, and a negative number turns
-			// into a very large unsigned value after the cast.
-			int		iTimeInSuspendVal = Convert.ToInt32(strTimeInSuspendVal);
+			// Empty, non-numeric or negative text is a parameter error.
+			uint	uiTimeInSuspendVal;
+			if(!uint.TryParse(strTimeInSuspendVal, out uiTimeInSuspendVal)){
+				ErrorResult.ParamError(base.Name);
+				return;
+			}
 
-			api.aGpsSetPoweredTimeInSuspend((uint)iTimeInSuspendVal);
+			if(!api.aGpsSetPoweredTimeInSuspend(uiTimeInSuspendVal))
+				ErrorResult.FuncError(base.Name);
 
 		}
 

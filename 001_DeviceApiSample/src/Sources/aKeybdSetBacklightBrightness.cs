@@ -94,8 +94,10 @@ namespace DeviceApiSample.Sources
                     }
 
                     // Truncates like the display panel: a level of 75 shows as 7, and the
-                    // ValueChanged this raises writes 70 back.
+                    // handler is detached meanwhile, so nothing is written back.
+                    trackBar1.ValueChanged -= new EventHandler(this.trackBar1_ValueChanged);
                     trackBar1.Value = Marshal.ReadInt32(pLevel) / 10;
+                    trackBar1.ValueChanged += new EventHandler(this.trackBar1_ValueChanged);
                 }
                 finally
                 {

@@ -274,6 +274,8 @@ namespace DeviceApiSample.Sources
 		{
 			if( false == m_bOpen )
 			{
+				// A read that failed on an earlier focus left its columns and rows behind.
+				listView.Clear();
 				ColumnHeader header = new ColumnHeader();
 				ColumnHeader header2 = new ColumnHeader();
 
@@ -353,8 +355,8 @@ namespace DeviceApiSample.Sources
 
 		#region OnControl Event
 		/// <summary>
-		/// The master checkbox enables or disables all keys at once; the per-key states shown in
-		/// the list are not refreshed after this call.
+		/// The master checkbox enables or disables all keys at once, and the per-key states shown
+		/// in the list follow.
 		/// </summary>
 		private void chkBox_Enable_CheckStateChanged(object sender, System.EventArgs e)
 		{
@@ -378,6 +380,12 @@ namespace DeviceApiSample.Sources
 			{
 				ErrorResult.FuncError(Name);
 				return;
+			}
+
+			for( int i = 0; i < listView.Items.Count; i++ )
+			{
+				keylist[i].bEnable = uiEnable;
+				listView.Items[i].SubItems[1].Text = (uiEnable == 1 )? "Enable": "Disable";
 			}
 		}// end chkBox_Enable_CheckStateChanged()
 
