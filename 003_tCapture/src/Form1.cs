@@ -60,6 +60,7 @@ namespace tCapture
       	DecodeApi.Close();
       	
         Application.Exit();
+        return;
       }
 
       DecodeApi.aDecodeSetDecodeEnable((uint) 1);
@@ -103,8 +104,8 @@ namespace tCapture
     }
 
     /// <summary>
-    /// Also runs on the form's Closed event. The device is reset in this order and then the library
-    /// is closed.
+    /// Also runs on the form's Closed event, unless Exit has run it already. The device is reset in
+    /// this order and then the library is closed.
     /// </summary>
     void buttonExit_Click(object sender, EventArgs e)
     {
@@ -116,6 +117,8 @@ namespace tCapture
       DecodeApi.aDecodeSetTriggerMode((uint) 0);//NORMAL
 
       	DecodeApi.Close();
+      _formGraphics.Dispose();
+      this.Closed -= new EventHandler(this.buttonExit_Click);
       Application.Exit();
     }
 
@@ -184,7 +187,8 @@ namespace tCapture
         DecodeApi.aDecodeImageCapture(m_CaptureBmp.pImageData, &dwCaptureDataSize);
 
         // The DIB filled by the capture call above is shown through its bitmap handle.
-        DrawBitmap(Bitmap.FromHbitmap(m_hCaptureBitmap));
+        using (Bitmap bitmap = Bitmap.FromHbitmap(m_hCaptureBitmap))
+          DrawBitmap(bitmap);
       }
 
     }

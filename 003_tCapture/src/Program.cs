@@ -8,7 +8,7 @@ namespace tCapture
     /// <summary>
     /// Runs Form1 on the main thread until the application exits.
     /// </summary>
-    [MTAThread]
+    [STAThread]
     static void Main()
     {
       Application.Run(new Form1());

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -80,8 +81,27 @@ namespace tCapture.Tests
       // Only type 8 saves the picture.
       Assert.Equal(moduleType == 8, File.Exists(Saved));
       if (moduleType == 8)
-        using (Image saved = Image.FromFile(Saved))
+        using (Bitmap saved = new Bitmap(Saved))
+        {
           Assert.Equal(new Size(752, 480), saved.Size);
+          // The second frame's grey at (x, y) is (x + y) * 3: kept in place, not garbled or skewed.
+          foreach (Point p in new[] { new Point(40, 5), new Point(100, 200), new Point(700, 400) })
+            Assert.InRange(saved.GetPixel(p.X, p.Y).G, (p.X + p.Y) * 3 % 256 - 8, (p.X + p.Y) * 3 % 256 + 8);
+        }
+    }
+
+    [Fact]
+    public void CapturesOnType7HoldNoMemory()
+    {
+      Start(7);
+      Click("buttonPreviewCapture_Click");
+      Process self = Process.GetCurrentProcess();
+      long before = self.PrivateMemorySize64;
+      for (int i = 0; i < 40; i++)
+        Click("buttonPreviewCapture_Click");
+      self.Refresh();
+      // A bitmap kept from each capture would hold 1.4 MB: 55 MB for these 40.
+      Assert.InRange(self.PrivateMemorySize64 - before, long.MinValue, 20L << 20);
     }
 
     [Fact]
@@ -107,6 +127,8 @@ namespace tCapture.Tests
       Application.Run(form);
       watchdog.Dispose();
       Assert.True(DateTime.Now - begun < TimeSpan.FromSeconds(2));
+      // Nothing more was asked of the library once it was closed.
+      Assert.Equal(0u, api.DecodeEnable);
     }
   }
 }
