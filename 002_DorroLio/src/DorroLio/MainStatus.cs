@@ -580,6 +580,7 @@ namespace DorroLio
 			string SelectProfileName = SelectedProfileName();
 			IntPtr profilename = Marshal.StringToBSTR(SelectProfileName);
 			sdk.aDORBENOR_ActivateConfig( profilename );
+			Marshal.FreeBSTR(profilename);
 		}
 
 		/// <summary>
@@ -628,6 +629,7 @@ namespace DorroLio
 			sdk.aDORBENOR_ModifyConfig(profilename, Buffer);
 
 			Marshal.FreeHGlobal(Buffer);
+			Marshal.FreeBSTR(profilename);
 		}
 
 		/// <summary>
@@ -648,6 +650,7 @@ namespace DorroLio
 				AddConfig();
 				UpdateConfigList();
 			}
+			Dlg.Dispose();
 		}
 
 		/// <summary>
@@ -684,10 +687,12 @@ namespace DorroLio
 				ModifyConfig( SelectProfileName );
 				UpdateConfigList();
 			}
+			Dlg.Dispose();
 
 			// The buffer is freed whether or not the dialog was accepted. ModifyConfig marshals
 			// DORBENOR_Config into its own buffer.
 			Marshal.FreeHGlobal(Buffer);
+			Marshal.FreeBSTR(profilename);
 		}
 
 		/// <summary>
@@ -706,6 +711,7 @@ namespace DorroLio
 			string SelectProfileName = SelectedProfileName();
 			IntPtr profilename = Marshal.StringToBSTR(SelectProfileName);
 			sdk.aDORBENOR_DeleteConfig(profilename);
+			Marshal.FreeBSTR(profilename);
 			UpdateConfigList();
 		}
 
@@ -721,6 +727,7 @@ namespace DorroLio
 			Dlg = new ScanDialog();
 			
 	  		Dlg.ShowDialog();
+			Dlg.Dispose();
 			
 
 		}
@@ -745,9 +752,14 @@ namespace DorroLio
 				filename = openFileDialog1.FileName;
 				DEBUGMSG("open file name : "+filename+"\r\n");
 			}
+			else
+			{
+				return;
+			}
 			IntPtr pfilename = Marshal.StringToBSTR(filename);
 			
 			sdk.aDORBENOR_ImportConfig(pfilename);
+			Marshal.FreeBSTR(pfilename);
 
 			UpdateConfigList();
 		}
@@ -769,6 +781,7 @@ namespace DorroLio
 			IntPtr profilename = Marshal.StringToBSTR(SelectProfileName);
 			IntPtr path = (IntPtr)0;
 			sdk.aDORBENOR_ExportConfig(profilename, path);
+			Marshal.FreeBSTR(profilename);
 
 		}
 
@@ -827,6 +840,7 @@ namespace DorroLio
 			// 1 enables the profile for automatic use. The list is then reloaded so it reflects
 			// the SDK's state.
 			sdk.aDORBENOR_AutoProfileEnableConfig(profilename, 1);
+			Marshal.FreeBSTR(profilename);
 			UpdateConfigList();
 		}
 
@@ -847,6 +861,7 @@ namespace DorroLio
 			IntPtr profilename = Marshal.StringToBSTR(SelectProfileName);
 			// 0 disables the profile for automatic use. The list is then reloaded.
 			sdk.aDORBENOR_AutoProfileEnableConfig(profilename, 0);
+			Marshal.FreeBSTR(profilename);
 			UpdateConfigList();
 		}
 
@@ -856,6 +871,7 @@ namespace DorroLio
 			Dlg = new IPConfigDialog();
 
 			Dlg.ShowDialog();
+			Dlg.Dispose();
 		}
 
 		private void SettingsButton_Click(object sender, System.EventArgs e)
@@ -864,6 +880,7 @@ namespace DorroLio
 			Dlg = new SettingsDialog();
 
 			Dlg.ShowDialog();
+			Dlg.Dispose();
 		}
 
 
