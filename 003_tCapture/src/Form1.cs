@@ -63,9 +63,9 @@ namespace tCapture
         return;
       }
 
-      DecodeApi.aDecodeSetDecodeEnable((uint) 1);
-      DecodeApi.aDecodeSetScanImageMode((uint) 1);
-      DecodeApi.aDecodeImageSetLightMode((uint) 3);
+      DecodeApi.aDecodeSetDecodeEnable(1);
+      DecodeApi.aDecodeSetScanImageMode(1);
+      DecodeApi.aDecodeImageSetLightMode(3);
 
       // Type 8 captures into a managed buffer sized at capture time. Other types capture into a
       // DIB that is created once here and reused.
@@ -90,8 +90,8 @@ namespace tCapture
     void buttonPreviewCapture_Click(object sender, EventArgs e)
     {
       // For Testing with HW trigger or alognthis Aming
-      DecodeApi.aDecodeSetAimOn((uint) 0x01);
-      DecodeApi.aDecodeSetIllumOn((uint) 0x01);
+      DecodeApi.aDecodeSetAimOn(0x01);
+      DecodeApi.aDecodeSetIllumOn(0x01);
 
       // If preview started, stop
       PreviewStop();
@@ -99,8 +99,8 @@ namespace tCapture
       // Preview and capture
       PreviewCapture();
 
-      DecodeApi.aDecodeSetAimOn((uint) 0x0);
-      DecodeApi.aDecodeSetIllumOn((uint) 0x0);
+      DecodeApi.aDecodeSetAimOn(0x0);
+      DecodeApi.aDecodeSetIllumOn(0x0);
     }
 
     /// <summary>
@@ -110,11 +110,11 @@ namespace tCapture
     void buttonExit_Click(object sender, EventArgs e)
     {
       PreviewStop();
-      DecodeApi.aDecodeSetScanImageMode((uint)0);
-      DecodeApi.aDecodeSetAimOn((uint) 0x0);
-      DecodeApi.aDecodeSetIllumOn((uint) 0x0);
+      DecodeApi.aDecodeSetScanImageMode(0);
+      DecodeApi.aDecodeSetAimOn(0x0);
+      DecodeApi.aDecodeSetIllumOn(0x0);
 
-      DecodeApi.aDecodeSetTriggerMode((uint) 0);//NORMAL
+      DecodeApi.aDecodeSetTriggerMode(0);//NORMAL
 
       	DecodeApi.Close();
       _formGraphics.Dispose();
@@ -154,10 +154,10 @@ namespace tCapture
               DecodeApi.aDecodeImageCapture(ptr, null);
             }
 
-            Bitmap bitmapImage = new Bitmap( (Int32) m_captureWidth, (Int32) m_captureHeight, PixelFormat.Format24bppRgb);
+            Bitmap bitmapImage = new Bitmap( m_captureWidth, m_captureHeight, PixelFormat.Format24bppRgb);
 	unsafe {
             System.Drawing.Imaging.BitmapData bitmapData = bitmapImage.LockBits(new Rectangle(0,0,bitmapImage.Width,bitmapImage.Height), ImageLockMode.ReadWrite, PixelFormat.Format24bppRgb);
-            IntPtr ptr = (IntPtr)bitmapData.Scan0;
+            IntPtr ptr = bitmapData.Scan0;
             
             byte[] isrc = m_pCaptureData;
             // Each grey byte after the 1078-byte BMP header becomes one 24-bit pixel: its value is
@@ -165,11 +165,11 @@ namespace tCapture
             for (int i=0; i<(m_captureDataSize-1078); ++i)
             {
 	            Marshal.Copy(isrc, 1078 + i, ptr, 1);
-	            ptr = (IntPtr)((Int64)ptr + 1);
+	            ptr = ptr + 1;
 	            Marshal.Copy(isrc, 1078 + i, ptr, 1);
-	            ptr = (IntPtr)((Int64)ptr + 1);
+	            ptr = ptr + 1;
 	            Marshal.Copy(isrc, 1078 + i, ptr, 1);
-	            ptr = (IntPtr)((Int64)ptr + 1);
+	            ptr = ptr + 1;
             }
             bitmapImage.UnlockBits(bitmapData);
             DrawBitmap(bitmapImage);
