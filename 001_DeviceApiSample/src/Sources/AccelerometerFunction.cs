@@ -161,7 +161,7 @@ namespace DeviceApiSample.Sources
 				}
 				else
 				{
-					iAccelerometerSupport = (int)Marshal.ReadInt32(lpSupport);
+					iAccelerometerSupport = Marshal.ReadInt32(lpSupport);
 
 					if ( iAccelerometerSupport == 1 )
 					{
@@ -171,7 +171,7 @@ namespace DeviceApiSample.Sources
 							return;
 						}
 				
-						iResult = (int)Marshal.ReadInt32(lpEnable);
+						iResult = Marshal.ReadInt32(lpEnable);
 
 						// The accelerometer is switched on if it is off, so the rotation and
 						// screen-off settings that follow can take effect.
@@ -186,7 +186,7 @@ namespace DeviceApiSample.Sources
 							return;
 						}
 
-						iResult = (int)Marshal.ReadInt32(lpEnable);
+						iResult = Marshal.ReadInt32(lpEnable);
 
 						if( iResult == 1 )
 						{
@@ -205,7 +205,7 @@ namespace DeviceApiSample.Sources
 							return;
 						}
 
-						iResult = (int)Marshal.ReadInt32(lpEnable);
+						iResult = Marshal.ReadInt32(lpEnable);
 
 						if( iResult == 1 )
 						{

@@ -94,7 +94,7 @@ namespace DeviceApiSample.Sources
 
 			try
 			{
-				if (!api.aSensorSupported(4, supported)) // Supported - Check Supported of Gyroscope
+				if (!api.aSensorSupported((uint)eSensor.SENSOR_GYROSCOPE, supported)) // Supported - Check Supported of Gyroscope
 				{
 					ErrorResult.FuncError(this.Name);
 					return;
@@ -104,7 +104,7 @@ namespace DeviceApiSample.Sources
 
 				if (GyrSupported == 1)
 				{
-					if (!api.aSensorGetEnable(4, gyr_enable)) // Get Enable Value
+					if (!api.aSensorGetEnable((uint)eSensor.SENSOR_GYROSCOPE, gyr_enable)) // Get Enable Value
 					{
 						ErrorResult.FuncError(this.Name);
 						return;
@@ -114,7 +114,7 @@ namespace DeviceApiSample.Sources
 
 					if (enable_val != 1)
 					{
-						api.aSensorSetEnable(4, 1);   // Enable the gyroscope sensor
+						api.aSensorSetEnable((uint)eSensor.SENSOR_GYROSCOPE, 1);   // Enable the gyroscope sensor
 					}
 				}
 			}
@@ -132,7 +132,7 @@ namespace DeviceApiSample.Sources
 			IntPtr ptr_gyr_data = Marshal.AllocHGlobal(4 * 3);
 			try
 			{
-				if (!api.aSensorGetCurrentValue(4, ptr_gyr_data, 3))
+				if (!api.aSensorGetCurrentValue((uint)eSensor.SENSOR_GYROSCOPE, ptr_gyr_data, 3))
 				{
 					ErrorResult.FuncError(this.Name);
 					return;
@@ -143,8 +143,7 @@ namespace DeviceApiSample.Sources
 				int z = Marshal.ReadInt32(ptr_gyr_data,8);
 
 				// For example, X 12, Y -3, Z 0 gives "X:12, Y:-3, Z:0".
-				string dispString = "X:" + x +", Y:"+ y+", Z:" +z;
-				this.textBox_GyrIntData.Text = dispString;
+				this.textBox_GyrIntData.Text = "X:" + x +", Y:"+ y+", Z:" +z;
 			}
 			finally
 			{

@@ -164,7 +164,7 @@ namespace DeviceApiSample.Sources
 
             try
             {
-                bool res = api.aSensorSupported(1, pdwSupported);
+                bool res = api.aSensorSupported((uint)eSensor.SENSOR_ACCELEROMETER, pdwSupported);
                 if (res == false)
                 {
                     ErrorResult.FuncError(this.Name);
@@ -176,7 +176,7 @@ namespace DeviceApiSample.Sources
                     button_AccCalibration.Visible = false;
                 }
 
-                res = api.aSensorSupported(4, pdwSupported);
+                res = api.aSensorSupported((uint)eSensor.SENSOR_GYROSCOPE, pdwSupported);
                 if (res == false)
                 {
                     ErrorResult.FuncError(this.Name);
@@ -189,7 +189,7 @@ namespace DeviceApiSample.Sources
                     button_GyroCalibration.Visible = false;
                 }
 
-                res = api.aSensorSupported(8, pdwSupported);
+                res = api.aSensorSupported((uint)eSensor.SENSOR_COMPASS, pdwSupported);
                 if (res == false)
                 {
                     ErrorResult.FuncError(this.Name);

@@ -67,9 +67,9 @@ namespace DeviceApiSample.Sources
 		private void check_AccEnable_CheckStateChanged(object sender, System.EventArgs e)
 		{
 			if(check_AccEnable.Checked) 
-				api.aSensorSetEnable((uint)SENSOR_ACC,(uint)1);
+				api.aSensorSetEnable((uint)SENSOR_ACC,1);
 			else 
-				api.aSensorSetEnable((uint)SENSOR_ACC,(uint)0);
+				api.aSensorSetEnable((uint)SENSOR_ACC,0);
 	
 			// GetState sets Checked again; that raises this event only if the value changes, so a
 			// device that refuses the change gives at most one more write before the state
@@ -80,9 +80,9 @@ namespace DeviceApiSample.Sources
 		private void check_LightEnable_CheckStateChanged(object sender, System.EventArgs e)
 		{
 			if(check_LightEnable.Checked) 
-				api.aSensorSetEnable((uint)SENSOR_LIGHT,(uint)1);	
+				api.aSensorSetEnable((uint)SENSOR_LIGHT,1);	
 			else 
-				api.aSensorSetEnable((uint)SENSOR_LIGHT,(uint)0);
+				api.aSensorSetEnable((uint)SENSOR_LIGHT,0);
 			
 			GetState();
 		}
@@ -90,9 +90,9 @@ namespace DeviceApiSample.Sources
 		private void check_ProximityEnable_CheckStateChanged(object sender, System.EventArgs e)
 		{
 			if(check_ProximityEnable.Checked) 
-				api.aSensorSetEnable((uint)SENSOR_INFRARED,(uint)1);		
+				api.aSensorSetEnable((uint)SENSOR_INFRARED,1);		
 			else 
-				api.aSensorSetEnable((uint)SENSOR_INFRARED,(uint)0);
+				api.aSensorSetEnable((uint)SENSOR_INFRARED,0);
 
 			GetState();
 		}
@@ -100,9 +100,9 @@ namespace DeviceApiSample.Sources
 		private void check_GyroEnable_CheckStateChanged(object sender, System.EventArgs e)
 		{
 			if(check_GyroEnable.Checked) 
-				api.aSensorSetEnable((uint)SENSOR_GYRO,(uint)1);
+				api.aSensorSetEnable((uint)SENSOR_GYRO,1);
 			else 
-				api.aSensorSetEnable((uint)SENSOR_GYRO,(uint)0);
+				api.aSensorSetEnable((uint)SENSOR_GYRO,0);
 	
 			GetState();
 		}
@@ -110,9 +110,9 @@ namespace DeviceApiSample.Sources
 		private void check_TemperatureEnable_CheckStateChanged(object sender, System.EventArgs e)
 		{
 			if(check_TemperatureEnable.Checked) 
-				api.aSensorSetEnable((uint)SENSOR_TEMPERTURE,(uint)1);
+				api.aSensorSetEnable((uint)SENSOR_TEMPERTURE,1);
 			else 
-				api.aSensorSetEnable((uint)SENSOR_TEMPERTURE,(uint)0);
+				api.aSensorSetEnable((uint)SENSOR_TEMPERTURE,0);
 			
 			GetState();
 		}
@@ -120,9 +120,9 @@ namespace DeviceApiSample.Sources
 		private void check_CPUTempEnable_CheckStateChanged(object sender, System.EventArgs e)
 		{
 			if(check_CPUTempEnable.Checked) 
-				api.aSensorSetEnable((uint)SENSOR_CPU, (uint)1);
+				api.aSensorSetEnable((uint)SENSOR_CPU, 1);
 			else 
-				api.aSensorSetEnable((uint)SENSOR_CPU, (uint)0);
+				api.aSensorSetEnable((uint)SENSOR_CPU, 0);
 			
 			GetState();
 		}
@@ -130,9 +130,9 @@ namespace DeviceApiSample.Sources
 		private void check_PressureEnable_CheckStateChanged(object sender, System.EventArgs e)
 		{
 			if(check_PressureEnable.Checked) 
-				api.aSensorSetEnable((uint)SENSOR_PRESSURE,(uint)1);	
+				api.aSensorSetEnable((uint)SENSOR_PRESSURE,1);	
 			else 
-				api.aSensorSetEnable((uint)SENSOR_PRESSURE,(uint)0);
+				api.aSensorSetEnable((uint)SENSOR_PRESSURE,0);
 			
 			GetState();
 		}
@@ -140,9 +140,9 @@ namespace DeviceApiSample.Sources
 		private void check_CompassEnable_CheckStateChanged(object sender, System.EventArgs e)
 		{
 			if(check_CompassEnable.Checked) 
-				api.aSensorSetEnable((uint)SENSOR_MAGNETIC,(uint)1);	
+				api.aSensorSetEnable((uint)SENSOR_MAGNETIC,1);	
 			else 
-				api.aSensorSetEnable((uint)SENSOR_MAGNETIC,(uint)0);
+				api.aSensorSetEnable((uint)SENSOR_MAGNETIC,0);
 			
 			GetState();
 		}

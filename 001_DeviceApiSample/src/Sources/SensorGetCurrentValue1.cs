@@ -185,7 +185,7 @@ namespace DeviceApiSample.Sources
                 if (AccSupported == 1)
                 {
                     // Three ints come back at offsets 0, 4 and 8.
-                    bool res = api.aSensorGetCurrentValue(1, pdwValue, 3);
+                    bool res = api.aSensorGetCurrentValue((uint)eSensor.SENSOR_ACCELEROMETER, pdwValue, 3);
 
                     if (res == false)
                     {
@@ -197,13 +197,12 @@ namespace DeviceApiSample.Sources
                     int Y = Marshal.ReadInt32(pdwValue, 4);
                     int Z = Marshal.ReadInt32(pdwValue, 8);
 
-                    string data = "X:" + X + ", Y:" + Y + ", Z:" + Z;
-                    textBox_AccData.Text = data;
+                    textBox_AccData.Text = "X:" + X + ", Y:" + Y + ", Z:" + Z;
                 }
 
                 if (LightSupported == 1)
                 {
-                    bool res = api.aSensorGetCurrentValue(2, pdwValue, 3);
+                    bool res = api.aSensorGetCurrentValue((uint)eSensor.SENSOR_LIGHT, pdwValue, 3);
                     if (res == false)
                     {
                         ErrorResult.FuncError(this.Name);
@@ -215,28 +214,26 @@ namespace DeviceApiSample.Sources
                     int Ch1 = Marshal.ReadInt32(pdwValue, 4);
                     int Lux = Marshal.ReadInt32(pdwValue, 8);
 
-                    string data = "Ch0:" + Ch0 + ", Ch1:" + Ch1 + ", Lux:" + Lux;
-                    textBox_LightData.Text = data;
+                    textBox_LightData.Text = "Ch0:" + Ch0 + ", Ch1:" + Ch1 + ", Lux:" + Lux;
                 }
 
                 if (ProxSupported == 1)
                 {
 
                     // Asks for one value, so only the first 4 bytes are read.
-                    bool res = api.aSensorGetCurrentValue(3, pdwValue, 1);
+                    bool res = api.aSensorGetCurrentValue((uint)eSensor.SENSOR_PROXIMITY, pdwValue, 1);
                     if (res == false)
                     {
                         ErrorResult.FuncError(this.Name);
                         return;
                     }
                     int Data = Marshal.ReadInt32(pdwValue, 0);
-                    string str = "Data : " + Data;
-                    textBox_ProximityData.Text = str;
+                    textBox_ProximityData.Text = "Data : " + Data;
                 }
 
                 if (GyroSupported == 1)
                 {
-                    bool res = api.aSensorGetCurrentValue(4, pdwValue, 3);
+                    bool res = api.aSensorGetCurrentValue((uint)eSensor.SENSOR_GYROSCOPE, pdwValue, 3);
                     if (res == false)
                     {
                         ErrorResult.FuncError(this.Name);
@@ -248,8 +245,7 @@ namespace DeviceApiSample.Sources
                     int Z = Marshal.ReadInt32(pdwValue, 8);
 
 
-                    string data = "X:" + X + ", Y:" + Y + ", Z:" + Z;
-                    textBox_GyroData.Text = data;
+                    textBox_GyroData.Text = "X:" + X + ", Y:" + Y + ", Z:" + Z;
                 }
             }
             finally
@@ -274,7 +270,7 @@ namespace DeviceApiSample.Sources
 
             try
             {
-                bool res = api.aSensorSupported(1, pdwSupported);
+                bool res = api.aSensorSupported((uint)eSensor.SENSOR_ACCELEROMETER, pdwSupported);
                 if (res == false)
                 {
                     ErrorResult.FuncError(this.Name);
@@ -286,7 +282,7 @@ namespace DeviceApiSample.Sources
                 {
                     AccSupported = 1;
 
-                    res = api.aSensorGetEnable(1, pdwEnable);
+                    res = api.aSensorGetEnable((uint)eSensor.SENSOR_ACCELEROMETER, pdwEnable);
                     if (res == false)
                     {
                         ErrorResult.FuncError(this.Name);
@@ -296,7 +292,7 @@ namespace DeviceApiSample.Sources
                     // A sensor already enabled is left as is.
                     if(dwEnable != 1)
                     {
-                        api.aSensorSetEnable(1, 1);
+                        api.aSensorSetEnable((uint)eSensor.SENSOR_ACCELEROMETER, 1);
                     }
                 }
                 else
@@ -305,7 +301,7 @@ namespace DeviceApiSample.Sources
                     textBox_AccData.Visible = false;
                 }
 
-                res = api.aSensorSupported(2, pdwSupported);
+                res = api.aSensorSupported((uint)eSensor.SENSOR_LIGHT, pdwSupported);
                 if (res == false)
                 {
                     ErrorResult.FuncError(this.Name);
@@ -317,7 +313,7 @@ namespace DeviceApiSample.Sources
                 {
                     LightSupported = 1;
 
-                    res = api.aSensorGetEnable(2, pdwEnable);
+                    res = api.aSensorGetEnable((uint)eSensor.SENSOR_LIGHT, pdwEnable);
                     if (res == false)
                     {
                         ErrorResult.FuncError(this.Name);
@@ -326,7 +322,7 @@ namespace DeviceApiSample.Sources
                     dwEnable = Marshal.ReadInt32(pdwEnable);
                     if(dwEnable != 1)
                     {
-                        api.aSensorSetEnable(2, 1);
+                        api.aSensorSetEnable((uint)eSensor.SENSOR_LIGHT, 1);
                     }
                 }
                 else
@@ -335,7 +331,7 @@ namespace DeviceApiSample.Sources
                     textBox_LightData.Visible = false;
                 }
 
-                res = api.aSensorSupported(3, pdwSupported);
+                res = api.aSensorSupported((uint)eSensor.SENSOR_PROXIMITY, pdwSupported);
                 if (res == false)
                 {
                     ErrorResult.FuncError(this.Name);
@@ -347,7 +343,7 @@ namespace DeviceApiSample.Sources
                 {
                     ProxSupported = 1;
 
-                    res = api.aSensorGetEnable(3, pdwEnable);
+                    res = api.aSensorGetEnable((uint)eSensor.SENSOR_PROXIMITY, pdwEnable);
                     if (res == false)
                     {
                         ErrorResult.FuncError(this.Name);
@@ -356,7 +352,7 @@ namespace DeviceApiSample.Sources
                     dwEnable = Marshal.ReadInt32(pdwEnable);
                     if(dwEnable != 1)
                     {
-                        api.aSensorSetEnable(3, 1);
+                        api.aSensorSetEnable((uint)eSensor.SENSOR_PROXIMITY, 1);
                     }
                 }
                 else
@@ -365,7 +361,7 @@ namespace DeviceApiSample.Sources
                     textBox_ProximityData.Visible = false;
                 }
 
-                res = api.aSensorSupported(4, pdwSupported);
+                res = api.aSensorSupported((uint)eSensor.SENSOR_GYROSCOPE, pdwSupported);
                 if (res == false)
                 {
                     ErrorResult.FuncError(this.Name);
@@ -377,7 +373,7 @@ namespace DeviceApiSample.Sources
                 {
                     GyroSupported = 1;
 
-                    res = api.aSensorGetEnable(4, pdwEnable);
+                    res = api.aSensorGetEnable((uint)eSensor.SENSOR_GYROSCOPE, pdwEnable);
                     if (res == false)
                     {
                         ErrorResult.FuncError(this.Name);
@@ -386,7 +382,7 @@ namespace DeviceApiSample.Sources
                     dwEnable = Marshal.ReadInt32(pdwEnable);
                     if(dwEnable != 1)
                     {
-                        api.aSensorSetEnable(4, 1);
+                        api.aSensorSetEnable((uint)eSensor.SENSOR_GYROSCOPE, 1);
                     }
                 }
                 else

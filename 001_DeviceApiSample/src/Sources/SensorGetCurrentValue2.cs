@@ -165,7 +165,7 @@ namespace DeviceApiSample.Sources
 			{
 				if (TempSupported == 1)
 				{
-					if (!api.aSensorGetCurrentValue(5/*Temperature*/,pInfo,1/*Reading number*/))
+					if (!api.aSensorGetCurrentValue((uint)eSensor.SENSOR_TEMPERATURE,pInfo,1/*Reading number*/))
 					{
 						ErrorResult.FuncError(this.Name);
 						// A failed read ends this tick, so sensors later in the list are not updated
@@ -175,25 +175,23 @@ namespace DeviceApiSample.Sources
 					int Temperature=Marshal.ReadInt32(pInfo,0);
 					// Temperature arrives in tenths of a degree. For example, 253 is shown as "25.3
 					// C" and -25 as "-2.5 C".
-					String TempDataString = "Data : "+(Temperature < 0 ? "-" : "") + Math.Abs(Temperature/10) + "." + Math.Abs(Temperature%10) + " C";	
-					textBox_TempData.Text = TempDataString;				
+					textBox_TempData.Text = "Data : "+(Temperature < 0 ? "-" : "") + Math.Abs(Temperature/10) + "." + Math.Abs(Temperature%10) + " C";
 				}
 
 				if (CPUTempSupported == 1)
 				{
-					if (!api.aSensorGetCurrentValue(6/*CPUTemperature*/,pInfo,1/*Reading number*/))
+					if (!api.aSensorGetCurrentValue((uint)eSensor.SENSOR_CPU_TEMPERATURE,pInfo,1/*Reading number*/))
 					{
 						ErrorResult.FuncError(this.Name);
 						return;
 					}
 					int CPUTemperature=Marshal.ReadInt32(pInfo,0);
-					String CPUTempDataString = "Data : "+(CPUTemperature < 0 ? "-" : "") + Math.Abs(CPUTemperature/10) + "." + Math.Abs(CPUTemperature%10) + " C";	
-					textBox_CPUTempData.Text = CPUTempDataString;		
+					textBox_CPUTempData.Text = "Data : "+(CPUTemperature < 0 ? "-" : "") + Math.Abs(CPUTemperature/10) + "." + Math.Abs(CPUTemperature%10) + " C";
 				}
 
 				if (PressSupported == 1)
 				{
-					if (!api.aSensorGetCurrentValue(7/*Pressure*/,pInfo,2/*Reading number*/))
+					if (!api.aSensorGetCurrentValue((uint)eSensor.SENSOR_PRESSURE,pInfo,2/*Reading number*/))
 					{
 						ErrorResult.FuncError(this.Name);
 						return;
@@ -202,13 +200,12 @@ namespace DeviceApiSample.Sources
 					int Altitude = Marshal.ReadInt32(pInfo,4);
 					// Both values arrive in hundredths. D2 keeps the leading zero of the fraction:
 					// 101325 is shown as "1013.25 hPa" and 705 as "7.05 m".
-					String PressDataString = "P:"+Pressure/100 + "." + string.Format("{0:D2}",Pressure%100) + " hPa, A:"+(Altitude < 0 ? "-" : "") + Math.Abs(Altitude/100) + "." + string.Format("{0:D2}",Math.Abs(Altitude%100)) + " m";	
-					textBox_PressureData.Text = PressDataString;						
+					textBox_PressureData.Text = "P:"+Pressure/100 + "." + string.Format("{0:D2}",Pressure%100) + " hPa, A:"+(Altitude < 0 ? "-" : "") + Math.Abs(Altitude/100) + "." + string.Format("{0:D2}",Math.Abs(Altitude%100)) + " m";
 				}
 
 				if (CompassSupported == 1)
 				{
-					if (!api.aSensorGetCurrentValue(8/*Compass*/,pInfo,5/*Reading number*/))
+					if (!api.aSensorGetCurrentValue((uint)eSensor.SENSOR_COMPASS,pInfo,5/*Reading number*/))
 					{
 						ErrorResult.FuncError(this.Name);
 						return;
@@ -219,8 +216,7 @@ namespace DeviceApiSample.Sources
 					int Roll = Marshal.ReadInt32(pInfo,8);
 					int MagneticField = Marshal.ReadInt32(pInfo,12);
 					int Heading = Marshal.ReadInt32(pInfo,16);
-					String CompassDataString =  "A:"+Compass +", P:"+ Pitch +", R:"+ Roll +", MF:"+ MagneticField +", H:"+ Heading;	
-					textBox_CompassData.Text = CompassDataString;						
+					textBox_CompassData.Text = "A:"+Compass +", P:"+ Pitch +", R:"+ Roll +", MF:"+ MagneticField +", H:"+ Heading;
 				}
 			}
 			finally
@@ -244,7 +240,7 @@ namespace DeviceApiSample.Sources
 
 			try
 			{
-				if (!api.aSensorSupported(5/*Temperature*/,pSupported))
+				if (!api.aSensorSupported((uint)eSensor.SENSOR_TEMPERATURE,pSupported))
 				{
 					ErrorResult.FuncError(this.Name);
 					return;
@@ -253,7 +249,7 @@ namespace DeviceApiSample.Sources
 				if (Supported == 1)
 				{
 					TempSupported = 1;
-					if (!api.aSensorGetEnable(5/*Temperature*/,pEnabled))
+					if (!api.aSensorGetEnable((uint)eSensor.SENSOR_TEMPERATURE,pEnabled))
 					{
 						ErrorResult.FuncError(this.Name);
 						return;
@@ -261,7 +257,7 @@ namespace DeviceApiSample.Sources
 					Enabled=Marshal.ReadInt32(pEnabled);
 					if (Enabled != 1)
 					{
-						api.aSensorSetEnable(5/*Temperature*/,1);
+						api.aSensorSetEnable((uint)eSensor.SENSOR_TEMPERATURE,1);
 					}
 				}
 				else
@@ -270,7 +266,7 @@ namespace DeviceApiSample.Sources
 					textBox_TempData.Visible = false;
 				}
 
-				if (!api.aSensorSupported(6/*CPU Temperature*/,pSupported))
+				if (!api.aSensorSupported((uint)eSensor.SENSOR_CPU_TEMPERATURE,pSupported))
 				{
 					ErrorResult.FuncError(this.Name);
 					return;
@@ -279,7 +275,7 @@ namespace DeviceApiSample.Sources
 				if (Supported == 1)
 				{
 					CPUTempSupported = 1;
-					if (!api.aSensorGetEnable(6/*CPU Temperature*/,pEnabled))
+					if (!api.aSensorGetEnable((uint)eSensor.SENSOR_CPU_TEMPERATURE,pEnabled))
 					{
 						ErrorResult.FuncError(this.Name);
 						return;
@@ -287,7 +283,7 @@ namespace DeviceApiSample.Sources
 					Enabled=Marshal.ReadInt32(pEnabled);
 					if (Enabled != 1)
 					{
-						api.aSensorSetEnable(6/*CPU Temperature*/,1);
+						api.aSensorSetEnable((uint)eSensor.SENSOR_CPU_TEMPERATURE,1);
 					}
 				}
 				else
@@ -296,7 +292,7 @@ namespace DeviceApiSample.Sources
 					textBox_CPUTempData.Visible = false;
 				}
 
-				if (!api.aSensorSupported(7/*Pressure*/,pSupported))
+				if (!api.aSensorSupported((uint)eSensor.SENSOR_PRESSURE,pSupported))
 				{
 					ErrorResult.FuncError(this.Name);
 					return;
@@ -305,7 +301,7 @@ namespace DeviceApiSample.Sources
 				if (Supported == 1)
 				{
 					PressSupported = 1;
-					if (!api.aSensorGetEnable(7/*Pressure*/,pEnabled))
+					if (!api.aSensorGetEnable((uint)eSensor.SENSOR_PRESSURE,pEnabled))
 					{
 						ErrorResult.FuncError(this.Name);
 						return;
@@ -313,7 +309,7 @@ namespace DeviceApiSample.Sources
 					Enabled=Marshal.ReadInt32(pEnabled);
 					if (Enabled != 1)
 					{
-						api.aSensorSetEnable(7/*Pressure*/,1);
+						api.aSensorSetEnable((uint)eSensor.SENSOR_PRESSURE,1);
 					}
 				}
 				else
@@ -322,7 +318,7 @@ namespace DeviceApiSample.Sources
 					textBox_PressureData.Visible = false;
 				}
 
-				if (!api.aSensorSupported(8/*Compass*/,pSupported))
+				if (!api.aSensorSupported((uint)eSensor.SENSOR_COMPASS,pSupported))
 				{
 					ErrorResult.FuncError(this.Name);
 					return;
@@ -331,7 +327,7 @@ namespace DeviceApiSample.Sources
 				if (Supported == 1)
 				{
 					CompassSupported = 1;
-					if (!api.aSensorGetEnable(8/*Compass*/,pEnabled))
+					if (!api.aSensorGetEnable((uint)eSensor.SENSOR_COMPASS,pEnabled))
 					{
 						ErrorResult.FuncError(this.Name);
 						return;
@@ -339,7 +335,7 @@ namespace DeviceApiSample.Sources
 					Enabled=Marshal.ReadInt32(pEnabled);
 					if (Enabled != 1)
 					{
-						api.aSensorSetEnable(8/*Compass*/,1);
+						api.aSensorSetEnable((uint)eSensor.SENSOR_COMPASS,1);
 					}
 				}
 				else

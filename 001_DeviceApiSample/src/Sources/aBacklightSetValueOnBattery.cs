@@ -111,12 +111,12 @@ namespace DeviceApiSample.Sources
 				IntPtr pSupported = Marshal.AllocHGlobal(4);
 				// If the luminance sensor is supported, it is switched off before the stored level
 				// is read.
-				api.aSensorSupported(2/*Luminance*/, pSupported);
+				api.aSensorSupported((uint)eSensor.SENSOR_LIGHT, pSupported);
 				Supported=Marshal.ReadInt32(pSupported);
 				Marshal.FreeHGlobal(pSupported);
 				if (Supported == 1)
 				{
-					api.aSensorSetEnable(2/*Luminance*/,0);
+					api.aSensorSetEnable((uint)eSensor.SENSOR_LIGHT,0);
 				}
 
 				IntPtr pLevel = Marshal.AllocHGlobal(4);

@@ -66,13 +66,13 @@ namespace DeviceApiSample.Sources
 				
 				int nLightSupported = 0;
 				IntPtr ptr_light_supported = Marshal.AllocHGlobal(4);
-				// If sensor 2 reports support, it is disabled before the backlight value is read.
-				api.aSensorSupported(2,ptr_light_supported);
+				// If the light sensor reports support, it is disabled before the backlight value is read.
+				api.aSensorSupported((uint)eSensor.SENSOR_LIGHT,ptr_light_supported);
 				nLightSupported =  Marshal.ReadInt32(ptr_light_supported);
 				Marshal.FreeHGlobal(ptr_light_supported);
 				if (nLightSupported == 1)
 				{
-					api.aSensorSetEnable(2,0);
+					api.aSensorSetEnable((uint)eSensor.SENSOR_LIGHT,0);
 				}
 				IntPtr ptr_light = Marshal.AllocHGlobal(4);
 
@@ -83,9 +83,8 @@ namespace DeviceApiSample.Sources
 						ErrorResult.FuncError(this.Name);
 						return;
 					}
-					int m_light_val = Marshal.ReadInt32(ptr_light);
 					// This assignment raises ValueChanged, which writes the same value back.
-					this.trackBar1.Value = m_light_val;
+					this.trackBar1.Value = Marshal.ReadInt32(ptr_light);
 				}
 				finally 
 				{
