@@ -233,15 +233,15 @@ namespace DeviceApiSample.Sources
 				listCnt = Marshal.ReadInt32(retCnt);
 			}
 
-			BT_PAIR btPair2 = new BT_PAIR();
+			BT_PAIR btPair = new BT_PAIR();
 			// One block holds listCnt consecutive records. With the fallback this is 20 ×
 			// SizeOf(BT_PAIR) bytes.
-			IntPtr pList = Marshal.AllocHGlobal(Marshal.SizeOf(btPair2) * listCnt);
+			IntPtr pList = Marshal.AllocHGlobal(Marshal.SizeOf(btPair) * listCnt);
 
 			bool res = api.aBtInquiryAllDevices(pList, retCnt);
 			if (res == true)
 			{
-				int addr = 0;
+				int offset = 0;
 
 				// The count is re-read because aBtInquiryAllDevices writes the number it actually
 				// filled.
@@ -250,10 +250,10 @@ namespace DeviceApiSample.Sources
 				{
 					// Records are read one stride apart. The offset advances by SizeOf(BT_PAIR)
 					// after each item.
-					btPair2 = (BT_PAIR)Marshal.PtrToStructure(new IntPtr(pList.ToInt64() + addr), g_BTPair.GetType());
+					btPair = (BT_PAIR)Marshal.PtrToStructure(new IntPtr(pList.ToInt64() + offset), g_BTPair.GetType());
 
-					ListDeviceList.Items.Add(btPair2.szBTAddress + " (" + btPair2.szDeviceName + ")"+ " ("+btPair2.dwEnumCoD+")");
-					addr += Marshal.SizeOf(btPair2);
+					ListDeviceList.Items.Add(btPair.szBTAddress + " (" + btPair.szDeviceName + ")"+ " ("+btPair.dwEnumCoD+")");
+					offset += Marshal.SizeOf(btPair);
 				}
 			}
 			Marshal.FreeHGlobal(pList);

@@ -91,8 +91,7 @@ namespace DeviceApiSample.Sources
 
 			// The buffer is sized from the marshaled layout of BUZZER_SOUND. The memory is freshly
 			// allocated, so StructureToPtr has nothing old to release.
-			int size = Marshal.SizeOf(buzzer);
-			IntPtr ptr_buz = Marshal.AllocHGlobal(size);
+			IntPtr ptr_buz = Marshal.AllocHGlobal(Marshal.SizeOf(buzzer));
 
 			try
 			{

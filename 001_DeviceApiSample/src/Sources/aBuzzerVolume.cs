@@ -150,8 +150,7 @@ namespace DeviceApiSample.Sources
 						return;
 					}
 					
-					int m_sys_val = Marshal.ReadInt32(ptr_sys_val);
-					_BUZZER_VOLUME sys_val = (_BUZZER_VOLUME) m_sys_val;
+					_BUZZER_VOLUME sys_val = (_BUZZER_VOLUME) Marshal.ReadInt32(ptr_sys_val);
 					
 					// A value other than the three known volumes leaves the current selection
 					// unchanged.
@@ -175,8 +174,7 @@ namespace DeviceApiSample.Sources
 						return;
 					}
 					
-					int m_decod_val = Marshal.ReadInt32(ptr_scandec_val);
-					_BUZZER_VOLUME decod_val = (_BUZZER_VOLUME) m_decod_val;
+					_BUZZER_VOLUME decod_val = (_BUZZER_VOLUME) Marshal.ReadInt32(ptr_scandec_val);
 					
 					switch(decod_val)
 					{
@@ -208,15 +206,15 @@ namespace DeviceApiSample.Sources
 			switch(nIdx)
 			{
 				case 0 :
-					nSystemVol = 0;
+					nSystemVol = (uint)_BUZZER_VOLUME.BUZZER_VOLUME_MUTE;
 					break;
 					
 				case 1 : 
-					nSystemVol = 1;
+					nSystemVol = (uint)_BUZZER_VOLUME.BUZZER_VOLUME_SOFT;
 					break;
 				
 				case 2 :
-					nSystemVol = 2;
+					nSystemVol = (uint)_BUZZER_VOLUME.BUZZER_VOLUME_LOUD;
 					break;
 			}
 
@@ -225,15 +223,15 @@ namespace DeviceApiSample.Sources
 			switch(nIdx)
 			{
 				case 0 :
-					nScanVol = 0;
+					nScanVol = (uint)_BUZZER_VOLUME.BUZZER_VOLUME_MUTE;
 					break;
 					
 				case 1 : 
-					nScanVol = 1;
+					nScanVol = (uint)_BUZZER_VOLUME.BUZZER_VOLUME_SOFT;
 					break;
 				
 				case 2 :
-					nScanVol = 2;
+					nScanVol = (uint)_BUZZER_VOLUME.BUZZER_VOLUME_LOUD;
 					break;
 			}
 

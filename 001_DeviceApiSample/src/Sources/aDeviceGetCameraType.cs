@@ -50,16 +50,15 @@ namespace DeviceApiSample.Sources
 				return;
 			}
 
-			// Four bytes receive the 32-bit camera type code. The variable name is shared with the
-			// GPS screen.
-			IntPtr lpGps = Marshal.AllocHGlobal( 4 );    //領域確保
+			// Four bytes receive the 32-bit camera type code.
+			IntPtr lpCameraType = Marshal.AllocHGlobal( 4 );    //領域確保
 			try {
-				if( !api.aDeviceGetCameraType( lpGps ) ) {
+				if( !api.aDeviceGetCameraType( lpCameraType ) ) {
 					ErrorResult.FuncError( this.Name );
 					return;
 				}
 
-				int type = Marshal.ReadInt32(lpGps);
+				int type = Marshal.ReadInt32(lpCameraType);
 				switch( (_CAMERA_TYPE_T)type ){
 				case _CAMERA_TYPE_T.CAMERA_TYPE_NONE:
 					this.textBox.Text = "NONE";
@@ -81,7 +80,7 @@ namespace DeviceApiSample.Sources
 			}
 			finally {
 				// Freed in finally, so the early return after FuncError releases the block too.
-				Marshal.FreeHGlobal(lpGps);
+				Marshal.FreeHGlobal(lpCameraType);
 			}
 		}
 		#endregion

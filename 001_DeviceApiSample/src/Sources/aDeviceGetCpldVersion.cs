@@ -83,11 +83,11 @@ namespace DeviceApiSample.Sources
 
 					// The major number must be read out here, before the minor-version call
 					// overwrites the buffer.
-					int v1 = Marshal.ReadInt32(pData);
+					int major = Marshal.ReadInt32(pData);
 
 					if ((m_dwMajorVersion == 50) || (m_dwMajorVersion == 20))
 					{
-						textBox.Text = string.Format("{0}", v1);
+						textBox.Text = string.Format("{0}", major);
 					}
 					else
 					{
@@ -98,10 +98,10 @@ namespace DeviceApiSample.Sources
 							return;
 						}
 
-						int v2 = Marshal.ReadInt32(pData);
+						int minor = Marshal.ReadInt32(pData);
 
 						// e.g. major 2 and minor 5 show as "2.5".
-						textBox.Text = string.Format("{0}.{1}", v1, v2);
+						textBox.Text = string.Format("{0}.{1}", major, minor);
 					}
 				}
 				finally

@@ -99,20 +99,18 @@ namespace DeviceApiSample.Sources
 
                 // Must hold at least the marshalled size of IMAGEINFO_T. Freed in finally,
                 // including on the early return.
-                IntPtr js = Marshal.AllocHGlobal(40);     // IMAGEINFO_T
+                IntPtr pImageInfo = Marshal.AllocHGlobal(40);     // IMAGEINFO_T
 
                 try
                 {
-                    bool res = wrapper.aDeviceGetOsInfo(js);
-
-                    if (res == false)
+                    if (wrapper.aDeviceGetOsInfo(pImageInfo) == false)
                     {
                         ErrorResult.FuncError(this.Name);
                         return;
                     }
 
                     IMAGEINFO_T imageinfo = new IMAGEINFO_T();
-                    imageinfo = (IMAGEINFO_T)Marshal.PtrToStructure(js, typeof(IMAGEINFO_T));
+                    imageinfo = (IMAGEINFO_T)Marshal.PtrToStructure(pImageInfo, typeof(IMAGEINFO_T));
 
                     // Major 6 and Minor 5 give "06.05 ".
                     textBox.Text = string.Format("{0:D2}.", imageinfo.Major);
@@ -120,7 +118,7 @@ namespace DeviceApiSample.Sources
 
                     // Zero adds no suffix. Otherwise the low byte comes first, then the bits above
                     // it: 0x4241 appends "AB".
-                    if (imageinfo.Distri != System.Convert.ToUInt32(0))
+                    if (imageinfo.Distri != 0)
                     {
                         char[] arch = new char[2];
                         arch[0] = System.Convert.ToChar(imageinfo.Distri & 0xFF);
@@ -138,7 +136,7 @@ namespace DeviceApiSample.Sources
                 }
                 finally
                 {
-                    Marshal.FreeHGlobal(js);
+                    Marshal.FreeHGlobal(pImageInfo);
                 }
             }
         }

@@ -106,8 +106,7 @@ namespace DeviceApiSample.Sources
 
 				// 40 bytes are reserved for the info the device fills in, read back as
 				// IMAGEINFO_T; the buffer must be at least that struct's size.
-				int total = 40;
-				IntPtr pStruct = Marshal.AllocHGlobal(total);
+				IntPtr pStruct = Marshal.AllocHGlobal(40);
 
 				try
 				{

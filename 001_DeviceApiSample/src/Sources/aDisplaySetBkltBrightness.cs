@@ -56,16 +56,16 @@ namespace DeviceApiSample.Sources
 				}
 
 				// Holds the Int32 the getter writes; freed on every exit path.
-				IntPtr intPtr = Marshal.AllocHGlobal(4);
+				IntPtr pLevel = Marshal.AllocHGlobal(4);
 				try
 				{
-					if (api.aDisplayGetBkltBrightness(intPtr) == false)
+					if (api.aDisplayGetBkltBrightness(pLevel) == false)
 					{
 						ErrorResult.FuncError(this.Name);
 						return;
 					}
 
-					int level = (int)Marshal.ReadInt32(intPtr);
+					int level = Marshal.ReadInt32(pLevel);
 
 					// Integer division truncates, so a device level of 75 shows as 7; levels
 					// outside 0..109 make the setter throw. The handler is detached meanwhile, so
@@ -76,7 +76,7 @@ namespace DeviceApiSample.Sources
 				}
 				finally
 				{
-					Marshal.FreeHGlobal(intPtr);
+					Marshal.FreeHGlobal(pLevel);
 				}
 				return;
 			}

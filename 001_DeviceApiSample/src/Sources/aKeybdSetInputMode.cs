@@ -145,7 +145,7 @@ namespace DeviceApiSample.Sources
 					return;
 				}
 
-				int result = 0;
+				int mode = 0;
 				// Unmanaged 4-byte buffer the device call writes the mode into; freed in finally
 				// even on early return.
 				IntPtr pMode = Marshal.AllocHGlobal(sizeof ( UInt32 ));
@@ -158,10 +158,10 @@ namespace DeviceApiSample.Sources
 						return;
 					}
 
-					result = (int)Marshal.ReadInt32(pMode);
+					mode = Marshal.ReadInt32(pMode);
 
 					// A mode outside the five known values leaves the combo selection unchanged.
-					switch ( (_KEYINPUTMODE_T)result )
+					switch ( (_KEYINPUTMODE_T)mode )
 					{
 						case _KEYINPUTMODE_T.INPUTMODE_NUMERIC:
 							comboBox.SelectedIndex = 0;

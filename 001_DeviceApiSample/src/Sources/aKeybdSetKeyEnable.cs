@@ -292,7 +292,7 @@ namespace DeviceApiSample.Sources
 
 				// One 4-byte buffer is reused for every key's enabled state and freed in finally.
 				IntPtr pbEnable = Marshal.AllocHGlobal(sizeof(UInt32));
-				uint enableFlg = 0;
+				uint enabledCount = 0;
 
 				try
 				{
@@ -306,10 +306,10 @@ namespace DeviceApiSample.Sources
 							return;
 						}
 
-						// Any nonzero value reads as enabled and is stored as 1, so enableFlg
+						// Any nonzero value reads as enabled and is stored as 1, so enabledCount
 						// counts enabled keys.
 						keylist[i].bEnable = (uint)((0 == Marshal.ReadInt32(pbEnable))?0:1);
-						enableFlg += keylist[i].bEnable;
+						enabledCount += keylist[i].bEnable;
 						
 						string enableString = (keylist[i].bEnable == 1 )? "Enable": "Disable";
 						ListViewItem viewItem = new ListViewItem();
@@ -328,7 +328,7 @@ namespace DeviceApiSample.Sources
 
 					// If no key is enabled the master checkbox starts cleared and per-key editing
 					// is locked.
-					if( enableFlg == 0 )
+					if( enabledCount == 0 )
 					{
 						chkBox_Enable.Checked = false;
 						listView.Enabled = false;
@@ -393,23 +393,21 @@ namespace DeviceApiSample.Sources
 		{
 			// Combo index 0 is ENABLE and 1 is DISABLE, so the device flag is the inverse: index 0
 			// gives bEnable 1.
-			uint uiEnable = (uint)(comboBox.SelectedIndex);
+			uint comboIndex = (uint)(comboBox.SelectedIndex);
 
 			if( false == m_bOpen )
 				return;
 
 			// The cached flag is updated before the device call, so it can differ from the device
 			// if the call fails.
-			keylist[m_iSelectedItem].bEnable = (uint)((uiEnable == 0 )? 1: 0);
+			keylist[m_iSelectedItem].bEnable = (uint)((comboIndex == 0 )? 1: 0);
 			if( false == api.aKeybdSetKeyEnable(keylist[m_iSelectedItem].value, keylist[m_iSelectedItem].bEnable ) )
 			{
 				ErrorResult.FuncError(Name);
 				return;
 			}			
 
-			string enableString = ((uiEnable == 0) ? "Enable": "Disable");
-
-			listView.Items[(int)m_iSelectedItem].SubItems[1].Text = enableString;
+			listView.Items[(int)m_iSelectedItem].SubItems[1].Text = ((comboIndex == 0) ? "Enable": "Disable");
 		}// end comboBox_SelectedIndexChanged()
 
 		private void listView_SelectedIndexChanged(object sender, System.EventArgs e)

@@ -96,8 +96,7 @@ namespace DeviceApiSample.Sources
             // Red LED off") sends 4.
             if ((m_dwMajorVersion == 50) || (m_dwMajorVersion == 20))
             {
-                int nIndex = comboBox.SelectedIndex;
-                switch (nIndex)
+                switch (comboBox.SelectedIndex)
                 {
                     case 0:
                         dwLedSel = 1;  // Power Green on

@@ -86,24 +86,24 @@ namespace DeviceApiSample.Sources
 
                 // 64-byte buffer read back as UTF-16, so it holds at most 31 characters plus the
                 // terminating null.
-                IntPtr p = Marshal.AllocHGlobal(64);
+                IntPtr pName = Marshal.AllocHGlobal(64);
                 IntPtr p_size = Marshal.AllocHGlobal(4);
                 try
                 {
-                    if (!cs_api.aWiFiGetModuleName(p, p_size))
+                    if (!cs_api.aWiFiGetModuleName(pName, p_size))
                     {
                         ErrorResult.FuncError(this.Name);
                         return;
                     }
 
                     // PtrToStringUni reads up to the first null character in the buffer.
-                    textBox.Text = Marshal.PtrToStringUni(p);
+                    textBox.Text = Marshal.PtrToStringUni(pName);
                 }
                 finally
                 {
                     // The finally block frees both unmanaged buffers on every path, including the
                     // early return after a failed call.
-                    Marshal.FreeHGlobal(p);
+                    Marshal.FreeHGlobal(pName);
                     Marshal.FreeHGlobal(p_size);
                 }
 			}
