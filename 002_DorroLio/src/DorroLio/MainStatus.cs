@@ -393,7 +393,7 @@ namespace DorroLio
 			this.Controls.Add(this.IpAddressTextBox);
 			this.Name = "MainStatus";
 			this.Text = "DORBENORSample";
-			this.Load += new System.EventHandler(this.Form1_Load);
+			this.Load += new System.EventHandler(this.MainStatus_Load);
 			this.ResumeLayout(false);
 
 		}
@@ -413,7 +413,7 @@ namespace DorroLio
 		/// </summary>
 		/// <param name="sender">form handler</param>
 		/// <param name="e">event parameter pointer</param>
-		private void Form1_Load(object sender, System.EventArgs e)
+		private void MainStatus_Load(object sender, System.EventArgs e)
 		{
 			// sdk must exist before PowerStateCheck, UpdateStatus and UpdateConfigList run, since
 			// all three call it.
@@ -518,19 +518,19 @@ namespace DorroLio
 
 			for(int	i = 0; i < count; i++)
 			{
-				int UUID;
+				int profileState;
 				// Profile indices here run from 0 to count-1, but the combo box always holds the
 				// "Default" entry at index 0. An entry is added only when the return value is
 				// above zero. So combo index i+1 matches profile i only while no profile has been
 				// skipped.
-				UUID = sdk.aDORBENOR_GetConfigByIndex(profilename, i);
-				if (UUID > 0)
+				profileState = sdk.aDORBENOR_GetConfigByIndex(profilename, i);
+				if (profileState > 0)
 				{
 					// Return values 1 and 2 append a marker to the displayed name.
 					// SelectedProfileName strips it again before the name goes to the SDK.
-					if(UUID ==1)
+					if(profileState ==1)
 						ConfigList.Items.Add(Marshal.PtrToStringUni(profilename)+" $");
-					else if(UUID == 2)
+					else if(profileState == 2)
 						ConfigList.Items.Add(Marshal.PtrToStringUni(profilename)+" #");
 					else
 						ConfigList.Items.Add(Marshal.PtrToStringUni(profilename));

@@ -38,7 +38,7 @@ namespace DorroLio
 		/// </summary>
 		/// <param name="sender">form handler</param>
 		/// <param name="e">event parameter pointer</param>
-		private void Form3_Load(object sender, System.EventArgs e)
+		private void ScanDialog_Load(object sender, System.EventArgs e)
 		{
 
 			sdk = new PWCSDK();
@@ -49,11 +49,11 @@ namespace DorroLio
 			
 			// Capacity is 40 for both the managed array and the native buffer. The same 40 is
 			// written into szresult before the call.
-			DORBENOR_SCAN_RESULTS[] DORBENOR_ScanResults = new DORBENOR_SCAN_RESULTS[40];
-			int ScanResultsCount = 40;
+			DORBENOR_SCAN_RESULTS[] DORBENOR_ScanResults = new DORBENOR_SCAN_RESULTS[(int)ALLOCSIZE.MAX_SCAN_COUNT];
+			int ScanResultsCount = (int)ALLOCSIZE.MAX_SCAN_COUNT;
 			
 			int structsize = Marshal.SizeOf(DORBENOR_ScanResults[0].GetType());
-			IntPtr result = Marshal.AllocHGlobal(structsize * 40);
+			IntPtr result = Marshal.AllocHGlobal(structsize * (int)ALLOCSIZE.MAX_SCAN_COUNT);
             IntPtr szresult = Marshal.AllocHGlobal(4);
             Marshal.WriteInt32(szresult, ScanResultsCount);
 			// The wait cursor stays up while the scan call blocks.
@@ -200,7 +200,7 @@ namespace DorroLio
 			this.Controls.Add(this.ExitButton);
 			this.Name = "ScanDialog";
 			this.Text = "ScanDialog";
-			this.Load += new System.EventHandler(this.Form3_Load);
+			this.Load += new System.EventHandler(this.ScanDialog_Load);
 			this.ResumeLayout(false);
 
 		}

@@ -70,7 +70,7 @@ namespace DorroLio
             InitializeComponent();
         }
 
-        private void IPConfigDialog_Load(object sender, EventArgs e)
+        private void SettingsDialog_Load(object sender, EventArgs e)
         {
             sdk = new PWCSDK();
             if(sdk == null)
@@ -319,7 +319,7 @@ namespace DorroLio
             this.Menu = this.mainMenu1;
             this.Name = "SettingsDialog";
             this.Text = "IPConfigDialog";
-            this.Load += new System.EventHandler(this.IPConfigDialog_Load);
+            this.Load += new System.EventHandler(this.SettingsDialog_Load);
             
             this.ResumeLayout(false);
 
