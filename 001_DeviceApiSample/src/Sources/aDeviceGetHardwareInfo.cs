@@ -76,7 +76,6 @@ namespace DeviceApiSample.Sources
                     return;
                 }
 
-                IntPtr pData = Marshal.AllocHGlobal(64);
                 // One 4-byte buffer is shared by all three queries. Each result is read right
                 // after its call, before the next call overwrites it.
                 IntPtr pType = Marshal.AllocHGlobal( 4 );
@@ -166,8 +165,7 @@ namespace DeviceApiSample.Sources
                 }
                 finally
                 {
-                    // Frees both buffers on every path, including the early returns.
-                    Marshal.FreeHGlobal(pData);
+                    // Frees the buffer on every path, including the early returns.
                     Marshal.FreeHGlobal(pType);
                 }
 

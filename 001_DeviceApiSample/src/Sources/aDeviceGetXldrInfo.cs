@@ -124,8 +124,8 @@ namespace DeviceApiSample.Sources
 					textBox.Text = string.Format("{0:D2}.", info.Major);
 					textBox.Text += string.Format("{0:D2} ", info.Minor);
 
-					// A nonzero low byte means Distri holds two ASCII characters, low byte first.
-					if( '\0' != (char)info.Distri )
+					// A nonzero Distri holds two ASCII characters, low byte first.
+					if( info.Distri != 0 )
 					{
 						char[] data = new char[2];
 						data[0] = Convert.ToChar(info.Distri & 0xff);
